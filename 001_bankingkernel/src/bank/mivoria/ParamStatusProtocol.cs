@@ -1,0 +1,27 @@
+using Newtonsoft.Json;
+
+namespace mivoria
+{
+    public class ParamStatusProtocol : ParamBase
+    {
+        public ParamStatusProtocol()
+        {
+            ClassName = "ParamStatusProtocol";
+        }
+
+        [JsonProperty("safetyClass")]
+        public string SafetyClass { get; set; }
+
+        public override string ToString()
+        {
+            string result = base.ToString();
+            result += "   ";
+            if (SafetyClass != null && SafetyClass.Length > 0)
+            {
+                result += SafetyClass;
+                result += "   ";
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using Newtonsoft.Json;
+using pelratix;
+
+namespace mivoria
+{
+    // Enum containing all possible status
+    public enum CFConnectorStatusCode : int
+    {
+        MIVORIA_STATUS_UNSEND = 0,
+        MIVORIA_STATUS_SKIPPED = 1,
+        MIVORIA_STATUS_USERCANCEL = 2,
+        MIVORIA_STATUS_SENT = 3,
+        MIVORIA_STATUS_WARNING = 4,
+        MIVORIA_STATUS_ERROR = 5,
+        MIVORIA_STATUS_SUCCESS = 6,
+        MIVORIA_STATUS_MAX = 7
+    };
+
+    // Enum containing all supportet error codes
+    public enum CFConnectorErrorCode : int
+    {
+        MIVORIA_ERROR_NONE = 0,
+        MIVORIA_ERROR_CALLBACK_DIALOG_CANCELED_BY_USER = 100,
+        MIVORIA_ERROR_INIT_FAILED = 101,
+        MIVORIA_ERROR_CLIENT_NOT_SET = 102,
+        MIVORIA_ERROR_ADD_TASK_FAILED = 104,
+        MIVORIA_ERROR_EXECUTE_TASKS_FAILED = 105,
+        MIVORIA_ERROR_TASK_FAILED = 106,
+        MIVORIA_ERROR_EXECUTION_CANCELED = 121,
+        MIVORIA_ERROR_INVALID_ACCESS = 110,
+        MIVORIA_ERROR_PARSING_JSON_TO_DTO_FAILED = 116
+    };
+
+    public enum EbicsSecurityKeyDataIoViaCallbackIds : int
+    {
+        MIVORIA_CALLBACK_ID_SECURITY_USER_CRYPTKEY_DATA = 4210,
+        MIVORIA_CALLBACK_ID_SECURITY_USER_SIGNKEY_DATA = 4211,
+        MIVORIA_CALLBACK_ID_SECURITY_USER_DIGITALSIGNKEY_DATA = 4212,
+        MIVORIA_CALLBACK_ID_SECURITY_BANK_CRYPTKEY_DATA = 4213,
+        MIVORIA_CALLBACK_ID_SECURITY_BANK_SIGNKEY_DATA = 4214,
+        MIVORIA_CALLBACK_ID_SECURITY_BANK_DIGITALSIGNKEY_DATA = 4215
+    };
+}

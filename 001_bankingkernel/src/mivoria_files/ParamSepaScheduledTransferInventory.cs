@@ -1,0 +1,2 @@
+using Newtonsoft.Json;
+namespace mivoria{public class ParamSepaScheduledTransferInventory:ParamBase{public ParamSepaScheduledTransferInventory(){ClassName="ParamSepaScheduledTransferInventory";}[JsonProperty("safetyClass")]public string SafetyClass{get;set;}[JsonProperty("inputNumberOfEntriesAllowed")]public bool InputNumberOfEntriesAllowed{get;set;}[JsonProperty("periodPossible")]public bool PeriodPossible{get;set;}public override string ToString(){var r=base.ToString();r+="   ";if(SafetyClass!=null&&SafetyClass.Length>0){r+=SafetyClass.ToString();r+="   ";}return r;}}}

@@ -1,0 +1,2 @@
+using Newtonsoft.Json;
+namespace mivoria{public class ParamTanGeneratorSynchronize:ParamBase{public ParamTanGeneratorSynchronize(){ClassName="ParamTanGeneratorSynchronize";}[JsonProperty("safetyClass")]public string SafetyClass{get;set;}[JsonProperty("cardNumberRequired")]public bool CardNumberRequired{get;set;}[JsonProperty("cardSequenceNumberRequired")]public bool CardSequenceNumberRequired{get;set;}public override string ToString(){var r=base.ToString();r+="   ";if(SafetyClass!=null&&SafetyClass.Length>0){r+=SafetyClass.ToString();r+="   ";}return r;}}}

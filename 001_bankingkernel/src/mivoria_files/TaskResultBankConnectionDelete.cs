@@ -1,0 +1,1 @@
+namespace mivoria{public class TaskResultBankConnectionDelete:TaskResult{public TaskResultBankConnectionDelete(){ClassName="TaskResultBankConnectionDelete";}public override string ToString(){var r=base.ToString();r+="   ";return r;}}}

@@ -1,0 +1,1 @@
+namespace mivoria{public class TaskResultCollectiveSepaScheduledDebitExpressSubmit:TaskResult{public TaskResultCollectiveSepaScheduledDebitExpressSubmit(){ClassName="TaskResultCollectiveSepaScheduledDebitExpressSubmit";}public override string ToString(){var r=base.ToString();r+="   ";return r;}}}

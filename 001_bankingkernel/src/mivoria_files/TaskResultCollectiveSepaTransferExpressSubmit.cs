@@ -1,0 +1,1 @@
+namespace mivoria{public class TaskResultCollectiveSepaTransferExpressSubmit:TaskResult{public TaskResultCollectiveSepaTransferExpressSubmit(){ClassName="TaskResultCollectiveSepaTransferExpressSubmit";}public override string ToString(){var r=base.ToString();r+="   ";return r;}}}

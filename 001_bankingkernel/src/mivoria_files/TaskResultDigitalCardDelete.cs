@@ -1,0 +1,1 @@
+namespace mivoria{public class TaskResultDigitalCardDelete:TaskResult{public TaskResultDigitalCardDelete(){ClassName="TaskResultDigitalCardDelete";}public override string ToString(){var r=base.ToString();r+="   ";return r;}}}

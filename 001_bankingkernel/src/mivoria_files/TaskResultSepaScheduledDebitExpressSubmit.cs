@@ -1,0 +1,1 @@
+namespace mivoria{public class TaskResultSepaScheduledDebitExpressSubmit:TaskResult{public TaskResultSepaScheduledDebitExpressSubmit(){ClassName="TaskResultSepaScheduledDebitExpressSubmit";}public override string ToString(){var r=base.ToString();r+="   ";return r;}}}

@@ -1,0 +1,15 @@
+using SQLite;
+using System;
+
+namespace UMappe.Entities
+{
+    public class PushNotificationItemEntity : EntityBase
+    {
+        public int Type { get; set; }
+        public string DataDigest { get; set; }
+
+        public PushNotificationItemEntity()
+        {
+        }
+    }
+}

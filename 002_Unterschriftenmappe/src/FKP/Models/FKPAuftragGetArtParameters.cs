@@ -1,0 +1,6 @@
+namespace UMappe.Services.FKP.Models
+{
+    public class FKPAuftragGetArtParameters : FKPServiceRequestParametersBase
+    {
+    }
+}

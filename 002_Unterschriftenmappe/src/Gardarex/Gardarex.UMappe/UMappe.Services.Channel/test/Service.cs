@@ -1,0 +1,12 @@
+using System.Runtime.Serialization;
+
+
+namespace UMappe.Services.Channel
+{
+    public class Service
+    {
+        [DataMember(Name = "service")]
+        public string service;
+
+    }
+}

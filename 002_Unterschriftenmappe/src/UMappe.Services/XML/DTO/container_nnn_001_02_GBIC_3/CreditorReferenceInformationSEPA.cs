@@ -1,0 +1,44 @@
+using System;
+using System.Xml.Serialization;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.ComponentModel;
+
+namespace UMappe.Services.XML.DTO.container_nnn_001_02_GBIC_3
+{
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
+    [Serializable]
+    [GeneratedCode("xsd", "4.8.3928.0")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    public class CreditorReferenceInformationSEPA
+    {
+        private CreditorReferenceTypeSEPA1 tpField;
+
+        private string refField;
+
+        public CreditorReferenceTypeSEPA1 Tp
+        {
+            get
+            {
+                return this.tpField;
+            }
+            set
+            {
+                this.tpField = value;
+            }
+        }
+
+        public string Ref
+        {
+            get
+            {
+                return this.refField;
+            }
+            set
+            {
+                this.refField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace UMappe.Views
+{
+	public partial class AuthenticationPasswordPage : UMappe.UI.Controls.BaseContentPage
+	{
+		public AuthenticationPasswordPage()
+		{
+			this.InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace UMappe.Services.FKP.Models {
+    public class FKPPushKonfigurationEinliefernParameters : FKPServiceRequestParametersBase
+{
+        
+        public override void Validate() {
+            base.Validate();
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+namespace UMappe.Entities
+{
+    public class OriginatorInfoEntity : EntityBase
+    {
+        public Guid FkBankOrderEntity { get; set; }
+        public string PartnerID { get; set; }
+        public string UserID { get; set; }
+        public string Name { get; set; }
+        public long Timestamp { get; set; }
+
+
+        public OriginatorInfoEntity()
+        {
+            PartnerID = string.Empty;
+            UserID = string.Empty;
+            Name = string.Empty;
+            Timestamp = 0;
+        }
+    }
+
+}

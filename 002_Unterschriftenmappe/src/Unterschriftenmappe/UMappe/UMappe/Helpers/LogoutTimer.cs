@@ -1,0 +1,55 @@
+using System;
+using Xamarin.Forms;
+
+namespace UMappe.Helpers
+{
+    public static class LogoutTimer
+    {
+        private static int remainingTime;
+        private static bool stopPolling;
+        private static bool LogoutTimerStarted = false;
+
+        public static void StartLogoutTimer()
+        {
+            if (LogoutTimerStarted) return;
+            stopPolling = false;
+            LogoutTimerStarted = true;
+            if (Settings.LockTime == (int)LockTimes.OnExit) remainingTime = 300;
+            else remainingTime = Settings.LockTime;
+            Device.StartTimer(TimeSpan.FromSeconds(10), () =>
+            {
+                remainingTime -= 10;
+                if (remainingTime > 0) return true;
+                if (stopPolling) return false;
+                LogoutTimerStarted = false;
+                if (Application.Current is App app) app.Logout();
+                return false;
+            });
+        }
+
+        public static void ResetTimer()
+        {
+            if (!LogoutTimerStarted) return;
+            if (Settings.LockTime == (int)LockTimes.OnExit) remainingTime = 300;
+            else remainingTime = Settings.LockTime;
+        }
+
+        public static void StopAutoLogoutTimer()
+        {
+            stopPolling = true;
+        }
+
+        public static void CheckAutoLogoutTime()
+        {
+            if (!LogoutTimerStarted) return;
+            if (Settings.AutoLogoutTime < DateTime.UtcNow)
+            {
+                LogoutTimerStarted = false;
+                stopPolling = true;
+                if (Application.Current is App app) app.Logout();
+                return;
+            }
+            ResetTimer();
+        }
+    }
+}

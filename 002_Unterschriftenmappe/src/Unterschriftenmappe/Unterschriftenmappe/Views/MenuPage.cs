@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace UMappe.Views
+{
+    public partial class MenuPage : MasterDetailPage
+    {
+        public MenuPage ()
+        {
+            this.InitializeComponent ();
+            MasterBehavior = MasterBehavior.SplitOnPortrait;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using UMappe.Controls;
+using UMappe.UI.Controls;
+using Xamarin.Forms;
+
+namespace UMappe.Views
+{
+    public partial class ContactAndInformationPage : BaseContentPage
+    {
+        public ContactAndInformationPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using UMappe.UI.Controls;
+using UMappe.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace UMappe.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class OrderDetailsPage : BaseContentPage
+    {
+        public OrderDetailsPage()
+        {
+            InitializeComponent();
+
+            var viewModel = (OrderDetailsPageViewModel)BindingContext;
+            viewModel.RefreshListViewEvent += RefreshListView;
+        }
+
+        void RefreshListView(int viewModelNumber, int visibleRow, bool isFormatted)
+        {
+            listView.RefreshListViewItem(viewModelNumber, visibleRow, isFormatted);
+        }
+    }
+}

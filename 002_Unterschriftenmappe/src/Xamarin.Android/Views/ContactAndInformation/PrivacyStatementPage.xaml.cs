@@ -1,0 +1,15 @@
+using UMappe.Extensions;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace UMappe.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PrivacyStatementPage
+    {
+        public PrivacyStatementPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
