@@ -61,6 +61,13 @@ namespace mivoria
 
         [JsonProperty(PropertyName = "hostId")]
         public string HostId { get; set; }
+
+        // Owner of the access: the EBICS user (TeilnehmerId, loginName); target: the EBICS customer (KundenId, customerNumber)
+        [JsonIgnore]
+        public string OwnerId => LoginName;
+
+        [JsonIgnore]
+        public string TargetId => CustomerNumber;
         public override string ToString()
         {
             string res = base.ToString();

@@ -16,6 +16,17 @@ namespace mivoria
         [JsonProperty("value")]
         public string Value { get; set; }
 
+        // The item's key under the names the app reads (item name, node name of the entity)
+        [JsonIgnore]
+        public string Name => Key;
+
+        [JsonIgnore]
+        public string EntityNodeName => Key;
+
+        // The value as a list of strings: one entry, none if there is no value
+        [JsonIgnore]
+        public string[] ValueAsStringArray => Value == null ? new string[0] : new string[] { Value };
+
         [JsonProperty("controlType")]
         public long ControlType { get; set; }
 

@@ -1,6 +1,7 @@
 namespace mivoria
 {
     using Newtonsoft.Json;
+    using JsonSubTypes;
     
     [JsonConverter(typeof(JsonSubtypes), "className")]
     public class DtoBase
