@@ -44,12 +44,17 @@ namespace UMappe.Configuration
                     case "Velroveldigitalesmappe.ios":
                     case "Velroveldigitalesmappe.android":
                         return SupportedEnvironments.Production;
+                    case string local when local.EndsWith(".local"):
+                        return SupportedEnvironments.LocalDevelopment;
                     default:
                         return SupportedEnvironments.Production;
                 }
             }
         }
         public string AppIdentifier => appInfos.Identifier;
+
+        // LocalDevelopment: alle Server kommen von stubs/Servers auf diesem Rechner (UMAPPE_SERVER_URL)
+        private static string LocalServerUrl => (System.Environment.GetEnvironmentVariable("UMAPPE_SERVER_URL") ?? "http://127.0.0.1:5080").TrimEnd('/') + "/";
 
         public bool IsNeutralVersion => AppIdentifier.Contains("Velroveldigitalesmappe");
 
@@ -107,13 +112,15 @@ namespace UMappe.Configuration
                         return "https://messenger.uat.signing-app.example";
                     case SupportedEnvironments.Production:
                         return "https://data.signing-app.example";
+                    case SupportedEnvironments.LocalDevelopment:
+                        return LocalServerUrl + "channel/";
                     default:
                         return "https://messenger.dev.signing-app.example";
                 }
             }
         }
 
-        public string SFMMobiBaseUrl => "https://mobile.bank-portal.example";
+        public string SFMMobiBaseUrl => Environment == SupportedEnvironments.LocalDevelopment ? LocalServerUrl + "sfm/" : "https://mobile.bank-portal.example";
 
         public string KillswitchBaseUrl
         {
@@ -127,6 +134,8 @@ namespace UMappe.Configuration
                         return "https://killswitch.uat.signing-app.example";
                     case SupportedEnvironments.Production:
                         return "https://killswitch.signing-app.example";
+                    case SupportedEnvironments.LocalDevelopment:
+                        return LocalServerUrl + "killswitch/";
                     default:
                         return "https://killswitch.dev.signing-app.example";
                 }
@@ -145,6 +154,8 @@ namespace UMappe.Configuration
                         return "https://lms.uat.signing-app.example";
                     case SupportedEnvironments.Production:
                         return "https://lms.signing-app.example";
+                    case SupportedEnvironments.LocalDevelopment:
+                        return LocalServerUrl + "lms/";
                     default:
                         return "https://lms.dev.signing-app.example";
                 }
@@ -163,6 +174,8 @@ namespace UMappe.Configuration
                         return "https://mobile.uat.stats-provider.example";
                     case SupportedEnvironments.Production:
                         return "https://mobile.stats-provider.example";
+                    case SupportedEnvironments.LocalDevelopment:
+                        return LocalServerUrl + "statistics/";
                     default:
                         return "https://mobile.dev.stats-provider.example";
                 }
@@ -241,7 +254,7 @@ namespace UMappe.Configuration
         {
             get
             {
-                var baseUrl = secureStorage.LoadFKPUrl();
+                var baseUrl = Environment == SupportedEnvironments.LocalDevelopment ? LocalServerUrl + "fkp/" : secureStorage.LoadFKPUrl();
 
                 if (!baseUrl.EndsWith("/"))
                 {
@@ -262,6 +275,8 @@ namespace UMappe.Configuration
                     case SupportedEnvironments.Production:
                     case SupportedEnvironments.Development:
                         return "https://initialization.signing-app.example/";
+                    case SupportedEnvironments.LocalDevelopment:
+                        return LocalServerUrl + "initialization/";
                     default:
                         return "https://initialization.signing-app.example/";
                 }
