@@ -10,11 +10,6 @@ using UMappe.Models;
 using UMappe.Resx;
 using UMappe.Services.Provider;
 using UMappe.Services.Security;
-using UMappe.Services.FKP.Depending;
-using UMappe.Services.FKP;
-using UMappe.Services.FKP.Models;
-using UMappe.Services.BankStatement.CAMT.DTO;
-using UMappe.Services.CAMT;
 using Task = pelratix.Task;
 
 namespace UMappe.Services.EbicsTransaction
@@ -26,8 +21,8 @@ namespace UMappe.Services.EbicsTransaction
         private TaskCompletionSource<List<BankOrderEntity>> _getAccountOverview;
         private TaskCompletionSource<List<BankOrderInfoEntity>> _getAccountOrderOverview;
         private TaskCompletionSource<bool> _sendInitLetter;
-        private TaskCompletionSource<List<String>> _getSupportedEBICSVersions2;
-        private TaskCompletionSource<bool> _sendPublicUserAuthCryptKeys;
+        private TaskCompletionSource<List<String>> hevRequestCompletionSource;
+        private TaskCompletionSource<bool> hiaRequestCompletionSource;
         private TaskCompletionSource<bool> _updateBankInitForPrivateUserData;
         private TaskCompletionSource<bool> _sendPublicUserAuthCryptKeysForFKP;
         private TaskCompletionSource<System.Boolean> _changePasswordFKP;
@@ -125,7 +120,7 @@ namespace UMappe.Services.EbicsTransaction
         {
             Task task = null;
 
-            switch (this._currentMode)
+            switch (this._currentMode.ToOrderMode())
             {
                 case EbicsTransactionMode.HVZ:
                 case EbicsTransactionMode.HVT:
@@ -252,7 +247,7 @@ namespace UMappe.Services.EbicsTransaction
 
         public Task<List<String>> GetSupportedEBICSVersions(String blz, String url, String hostId)
         {
-            _getSupportedEBICSVersions2 = new TaskCompletionSource<List<string>>();
+            hevRequestCompletionSource = new TaskCompletionSource<List<string>>();
 
             this._unsentTasks = new List<Task>();
             this._accounts = new List<AccountEntity>();
@@ -260,8 +255,8 @@ namespace UMappe.Services.EbicsTransaction
 
             if (string.IsNullOrEmpty(url) || string.IsNullOrEmpty(hostId))
             {
-                _getSupportedEBICSVersions2.TrySetResult(new List<string>());
-                return _getSupportedEBICSVersions2.Task;
+                hevRequestCompletionSource.TrySetResult(new List<string>());
+                return hevRequestCompletionSource.Task;
             }
 
             var account = new AccountEntity
@@ -289,12 +284,12 @@ namespace UMappe.Services.EbicsTransaction
 
             ExecuteTransaction();
 
-            return _getSupportedEBICSVersions2.Task;
+            return hevRequestCompletionSource.Task;
         }
 
         public Task<bool> SendPublicUserAuthCryptKeys(AccountEntity account)
         {
-            _sendPublicUserAuthCryptKeys = new TaskCompletionSource<bool>();
+            hiaRequestCompletionSource = new TaskCompletionSource<bool>();
 
             this._unsentTasks = new List<Task>();
             this._accounts = new List<AccountEntity>();
@@ -305,8 +300,8 @@ namespace UMappe.Services.EbicsTransaction
                 account.GetKey(KeyType.PrivateUserAuthenticationKey) == null ||
                 account.GetKey(KeyType.PrivateUserEncryptionKey) == null)
             {
-                _sendPublicUserAuthCryptKeys.TrySetResult(false);
-                return _sendPublicUserAuthCryptKeys.Task;
+                hiaRequestCompletionSource.TrySetResult(false);
+                return hiaRequestCompletionSource.Task;
             }
 
             var access = CreateMembershipAccess(account);
@@ -336,7 +331,7 @@ namespace UMappe.Services.EbicsTransaction
                 ExecuteTransaction();
             }
 
-            return _sendPublicUserAuthCryptKeys.Task;
+            return hiaRequestCompletionSource.Task;
         }
     }
 }

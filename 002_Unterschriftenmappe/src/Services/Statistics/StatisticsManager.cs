@@ -82,7 +82,7 @@ namespace UMappe.Services.Statistics
         {
             using (HttpRequestMessage request = new HttpRequestMessage
             {
-                RequestUri = new Uri(configManager.StatisticsBaseUrl + STATISTICS_REQUEST_BASE_PATH),
+                RequestUri = new Uri(configManager.StatisticsBaseUrl.TrimEnd('/') + "/" + STATISTICS_REQUEST_BASE_PATH),
                 Method = HttpMethod.Post
             })
             {
@@ -155,7 +155,7 @@ namespace UMappe.Services.Statistics
         {
             using (HttpRequestMessage request = new HttpRequestMessage
             {
-                RequestUri = new Uri(configManager.StatisticsBaseUrl + STATISTICS_SURVEY_REQUEST_BASE_PATH),
+                RequestUri = new Uri(configManager.StatisticsBaseUrl.TrimEnd('/') + "/" + STATISTICS_SURVEY_REQUEST_BASE_PATH),
                 Method = HttpMethod.Post
             })
             {

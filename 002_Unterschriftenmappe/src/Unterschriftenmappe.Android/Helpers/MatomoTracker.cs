@@ -7,6 +7,7 @@ using System.Web;
 using Prism.Ioc;
 using UMappe.Diagnostics;
 using UMappe.Configuration;
+using PlatformSpecific.Configuration;
 
 namespace UMappe.Helpers
 {
@@ -48,7 +49,7 @@ namespace UMappe.Helpers
 
                     // set version, if environment is real and bank is neutral, because version should be installed for monitoring better
                     int umappeVersion = 7;
-                    if (configManager.Environment == Environment.Production)
+                    if (configManager.Environment == SupportedEnvironments.Production)
                         umappeVersion = 8;
                     if (configManager.IsNeutralVersion)
                         umappeVersion += 2;
@@ -132,7 +133,7 @@ namespace UMappe.Helpers
 
                     // set version, if environment is real and bank is neutral, because version should be installed for monitoring better
                     int umappeVersion = 7;
-                    if (configManager.Environment == Environment.Production)
+                    if (configManager.Environment == SupportedEnvironments.Production)
                         umappeVersion = 8;
                     if (configManager.IsNeutralVersion)
                         umappeVersion += 2;

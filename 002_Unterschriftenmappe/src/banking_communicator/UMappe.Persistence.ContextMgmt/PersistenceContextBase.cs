@@ -159,7 +159,7 @@ namespace UMappe.Persistence.ContextMgmt
             if (!IsLoggedIn) return false;
             try
             {
-                CurrentConnection.Execute("PRAGMA rekey = '" + newKey?.Replace("'", "''") + "';");
+                CurrentConnection.ExecuteScalar<string>("PRAGMA rekey = '" + newKey?.Replace("'", "''") + "';");
                 success = true;
             }
             catch (SQLiteException e)
@@ -265,7 +265,7 @@ namespace UMappe.Persistence.ContextMgmt
             {
                 if (CurrentConnection == null || Disposed) return false;
                 var res = CurrentConnection.Query<int>(@"SELECT 1 FROM sqlite_master");
-                rv = res.Count > 0;
+                rv = res != null;
             }
             catch (Exception e)
             {

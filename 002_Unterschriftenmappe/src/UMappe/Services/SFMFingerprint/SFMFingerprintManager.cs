@@ -39,7 +39,7 @@ namespace UMappe.Services.SFMFingerprint
 
             var request = new HttpRequestMessage()
             {
-                RequestUri = new Uri(this.configManager.SFMMobiBaseUrl + REQUEST_URI),
+                RequestUri = new Uri(this.configManager.SFMMobiBaseUrl.TrimEnd('/') + "/" + REQUEST_URI),
                 Method = HttpMethod.Post,
                 Content = new StringContent(JsonConvert.SerializeObject(data), Encoding.UTF8, "application/json")
             };

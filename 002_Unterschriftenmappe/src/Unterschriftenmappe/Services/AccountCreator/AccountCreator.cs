@@ -89,7 +89,7 @@ namespace UMappe.Services.AccountCreator
             }
             catch (Exception ex)
             {
-                Trace.TraceError(languageUpdater[26500], ex,
+                Trace.TraceError(languageUpdater["Schlüssel konnten nicht erzeugt werden"], ex,
                          CustomExceptionTypes.ACCOUNTCREATOR_ERROR, null);
             }
         }

@@ -18,42 +18,43 @@ namespace UMappe.Services.EbicsTransaction
     {
         public Task<bool> SendPublicUserSignKey(AccountEntity account)
         {
-            _transactionMode = EbicsTransactionMode.SendDebitOrCreditNote;
-            _transactionsTasks = new List<pelratix.Task>();
-            _ebicsTransactionResult = new TaskCompletionSource<bool>();
+            _currentMode = EbicsTransactionMode.SendDebitOrCreditNote;
+            _unsentTasks = new List<pelratix.Task>();
+            iniRequestCompletionSource = new TaskCompletionSource<bool>();
             _accounts = new List<AccountEntity>(); // fake an empty list ... _accounts must not be null!
 
             if (account?.GetKey(KeyType.PrivateUserSignatureKey) != null)
             {
-                EbicsAccessDto access = _createAccess(account);
-                EbicsOrderDetailsDto orderDetails = new EbicsOrderDetailsDto() { OrderType = "HCS", OrderAttribute = "DZHNN", OrderID = string.Empty };
+                EbicsAccessDto access = CreateMembershipAccess(account);
+                EbicsOrderDetailsDto orderDetails = new EbicsOrderDetailsDto() { OrderType = "INI", OrderAttribute = "DZHNN", OrderID = string.Empty };
                 EbicsOrderdataDto orderData = new EbicsOrderdataDto() { DataBase64 = Convert.ToBase64String(Encoding.UTF8.GetBytes((OrderDataProvider.GetINIOrderData(account)))) };
                 EbicsDto dto = new EbicsDto(orderDetails, orderData);
 
-                pelratix.Task task = _sendEbicsTransaction(access, dto);
-                _transactionsTasks.Add(task);
+                pelratix.Task task = CreateTask(access, dto);
+                _unsentTasks.Add(task);
 
-                if (_transactionsTasks.Count > 0)
+                if (_unsentTasks.Count > 0)
                 {
-                    _startEbicsTransactions();
+                    ExecuteTransaction();
                 }
             }
             else
             {
-                _ebicsTransactionResult.TrySetResult(false);
+                iniRequestCompletionSource.TrySetResult(false);
             }
 
-            return _ebicsTransactionResult.Task;
+            return iniRequestCompletionSource.Task;
         }
 
         public Task<bool> FetchPublicBankKeys(String authPassword)
         {
-            _transactionMode = EbicsTransactionMode.InitialiseUser;
-            _transactionsTasks = new List<pelratix.Task>();
+            _currentMode = EbicsTransactionMode.InitialiseUser;
+            _unsentTasks = new List<pelratix.Task>();
 
-            bool authenticated = string.IsNullOrEmpty(authPassword) ? false : _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out DerivedKey key);
+            DerivedKey key = null;
+            bool authenticated = string.IsNullOrEmpty(authPassword) ? false : _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out key);
 
-            _orderResult = new TaskCompletionSource<bool>();
+            hpbRequestCompletionSource = new TaskCompletionSource<bool>();
 
             if (authenticated)
             {
@@ -71,39 +72,40 @@ namespace UMappe.Services.EbicsTransaction
                         continue;
                     }
 
-                    EbicsAccessDto access = _createAccess(account);
-                    EbicsOrderDetailsDto orderDetails = new EbicsOrderDetailsDto() { OrderType = "HIA", OrderID = string.Empty, OrderAttribute = "DZNNN" };
+                    EbicsAccessDto access = CreateMembershipAccess(account);
+                    EbicsOrderDetailsDto orderDetails = new EbicsOrderDetailsDto() { OrderType = "HPB", OrderID = string.Empty, OrderAttribute = "DZHNN" };
                     EbicsOrderdataDto orderData = new EbicsOrderdataDto();
                     EbicsDto hiaDto = new EbicsDto(orderDetails, orderData);
 
-                    pelratix.Task task = _sendEbicsTransaction(access, hiaDto);
-                    _transactionsTasks.Add(task);
+                    pelratix.Task task = CreateTask(access, hiaDto);
+                    _unsentTasks.Add(task);
                 }
-                if (this._transactionsTasks.Count > 0)
+                if (this._unsentTasks.Count > 0)
                 {
-                    _startEbicsTransactions();
+                    ExecuteTransaction();
                 }
                 else
                 {
-                    _orderResult.TrySetResult(false);
+                    hpbRequestCompletionSource.TrySetResult(false);
                 }
             }
             else
             {
-                _orderResult.TrySetResult(false);
+                hpbRequestCompletionSource.TrySetResult(false);
             }
 
-            return _orderResult.Task;
+            return hpbRequestCompletionSource.Task;
         }
 
         public Task<bool> FetchPublicBankKeys(AccountEntity account, String authPassword)
         {
-            _transactionMode = EbicsTransactionMode.InitialiseUser;
-            _transactionsTasks = new List<pelratix.Task>();
+            _currentMode = EbicsTransactionMode.InitialiseUser;
+            _unsentTasks = new List<pelratix.Task>();
 
-            bool authenticated = string.IsNullOrEmpty(authPassword) ? false : _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out DerivedKey key);
+            DerivedKey key = null;
+            bool authenticated = string.IsNullOrEmpty(authPassword) ? false : _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out key);
 
-            _orderResult = new TaskCompletionSource<bool>();
+            hpbRequestCompletionSource = new TaskCompletionSource<bool>();
 
             if (authenticated)
             {
@@ -112,40 +114,41 @@ namespace UMappe.Services.EbicsTransaction
 
                 bool transactionsNeedToBeSent = _accounts.Count > 0;
 
-                EbicsAccessDto access = _createAccess(account);
-                EbicsOrderDetailsDto orderDetails = new EbicsOrderDetailsDto() { OrderType = "HIA", OrderID = string.Empty, OrderAttribute = "DZNNN" };
+                EbicsAccessDto access = CreateMembershipAccess(account);
+                EbicsOrderDetailsDto orderDetails = new EbicsOrderDetailsDto() { OrderType = "HPB", OrderID = string.Empty, OrderAttribute = "DZHNN" };
                 EbicsOrderdataDto orderData = new EbicsOrderdataDto();
                 EbicsDto hiaDto = new EbicsDto(orderDetails, orderData);
 
-                pelratix.Task task = _sendEbicsTransaction(access, hiaDto);
-                _transactionsTasks.Add(task);
+                pelratix.Task task = CreateTask(access, hiaDto);
+                _unsentTasks.Add(task);
 
                 if (transactionsNeedToBeSent)
                 {
-                    _startEbicsTransactions();
+                    ExecuteTransaction();
                 }
                 else
                 {
-                    _orderResult.TrySetResult(false);
+                    hpbRequestCompletionSource.TrySetResult(false);
                 }
             }
             else
             {
-                _orderResult.TrySetResult(false);
+                hpbRequestCompletionSource.TrySetResult(false);
             }
 
-            return _orderResult.Task;
+            return hpbRequestCompletionSource.Task;
         }
 
         public Task<List<BankOrderEntity>> ObtainOrders(String authPassword)
         {
-            _transactionMode = EbicsTransactionMode.DownloadAllOrderStatementsOfAccount;
-            _transactionsTasks = new List<pelratix.Task>();
+            _currentMode = EbicsTransactionMode.DownloadAllOrderStatementsOfAccount;
+            _unsentTasks = new List<pelratix.Task>();
 
-            _dialogResult = new TaskCompletionSource<List<BankOrderEntity>>();
-            this.BankOrders = new List<BankOrderEntity>();
+            hvzRequestCompletionSource = new TaskCompletionSource<List<BankOrderEntity>>();
+            this._accountOverview = new List<BankOrderEntity>();
 
-            bool authenticated = string.IsNullOrEmpty(authPassword) ? false : _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out DerivedKey key);
+            DerivedKey key = null;
+            bool authenticated = string.IsNullOrEmpty(authPassword) ? false : _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out key);
 
             if (authenticated)
             {
@@ -168,7 +171,7 @@ namespace UMappe.Services.EbicsTransaction
                         continue;
                     }
 
-                    EbicsAccessDto access = _createAccess(account);
+                    EbicsAccessDto access = CreateMembershipAccess(account);
 
                     var orderParams = new EbicsOrderParametersDto { NodeName = "AuftragsID" };
                     orderParams.KeyValuePairs = new List<EbicsKeyValuePairDto>
@@ -177,7 +180,7 @@ namespace UMappe.Services.EbicsTransaction
                     };
                     EbicsOrderDetailsDto orderDetails = new EbicsOrderDetailsDto()
                     {
-                        OrderType = "HKD",
+                        OrderType = "HVZ",
                         OrderID = string.Empty,
                         OrderAttribute = "DZHNN",
                         OrderParameters = orderParams
@@ -185,26 +188,26 @@ namespace UMappe.Services.EbicsTransaction
                     EbicsOrderdataDto orderData = new EbicsOrderdataDto();
                     EbicsDto hkdDto = new EbicsDto(orderDetails, orderData);
 
-                    pelratix.Task task = _sendEbicsTransaction(access, hkdDto);
-                    _transactionsTasks.Add(task);
+                    pelratix.Task task = CreateTask(access, hkdDto);
+                    _unsentTasks.Add(task);
                 }
 
-                if (this._transactionsTasks.Count <= 0)
+                if (this._unsentTasks.Count <= 0)
                 {
-                    this._dialogResult.TrySetResult(this.BankOrders);
-                    return this._dialogResult.Task;
+                    this.hvzRequestCompletionSource.TrySetResult(this._accountOverview);
+                    return this.hvzRequestCompletionSource.Task;
                 }
                 else
                 {
-                    _startEbicsTransactions();
+                    ExecuteTransaction();
                 }
             }
             else
             {
-                this._dialogResult.TrySetResult(this.BankOrders);
+                this.hvzRequestCompletionSource.TrySetResult(this._accountOverview);
             }
 
-            return _dialogResult.Task;
+            return hvzRequestCompletionSource.Task;
         }
     }
 }

@@ -106,7 +106,7 @@ namespace UMappe.Services.Killswitch
 
             using (HttpRequestMessage httpRequestMessage = new HttpRequestMessage()
             {
-                RequestUri = new Uri(app.KillswitchBaseUrl + RelativeServiceUrl),
+                RequestUri = new Uri(app.KillswitchBaseUrl.TrimEnd('/') + "/" + RelativeServiceUrl),
                 Method = HttpMethod.Post,
                 Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "placeholder/content-type")
             })

@@ -8,7 +8,7 @@ namespace UMappe.Services.Marshaller
     {
         public static string Marshall(Key key)
         {
-            return Convert.ToBase64String(key.Data) + "." + key.Version;
+            return Convert.ToBase64String(key.Data) + "|" + key.Version;
         }
     }
 }

@@ -1,6 +1,5 @@
 using mivoria;
 using pelratix;
-using UMappe.DataAccess;
 using UMappe.Entities;
 using UMappe.Extensions;
 using UMappe.Models;
@@ -19,14 +18,14 @@ namespace UMappe.Services.EbicsTransaction
                 return -1;
             }
 
-            CallbackKeytype keyType = CheckCallback(callbackData);
+            CallbackKeytype keyType = ExtractOTransactionPahniRetCode(callbackData);
 
-            if (m_Accounts == null)
+            if (_taskResultToAccountLink == null)
             {
                 return -1;
             }
 
-            m_Accounts.TryGetValue(callbackData.TaskId, out var account);
+            _taskResultToAccountLink.TryGetValue(callbackData.TaskId, out var account);
 
             if (account == null)
             {
@@ -36,19 +35,19 @@ namespace UMappe.Services.EbicsTransaction
             switch (keyType)
             {
                 case CallbackKeytype.PrivateUserAuthKey:
-                    CallbackData(callbackData, account.GetKey(KeyType.PrivateUserAuthenticationKey));
+                    SetSignaturePubKey(callbackData, account.GetKey(KeyType.PrivateUserAuthenticationKey));
                     break;
                 case CallbackKeytype.PublicBankAuthKey:
-                    CallbackData(callbackData, account.GetKey(KeyType.PublicBankAuthenticationKey));
+                    SetSignaturePubKey(callbackData, account.GetKey(KeyType.PublicBankAuthenticationKey));
                     break;
                 case CallbackKeytype.PublicBankCryptKey:
-                    CallbackData(callbackData, account.GetKey(KeyType.PublicBankEncryptionKey));
+                    SetSignaturePubKey(callbackData, account.GetKey(KeyType.PublicBankEncryptionKey));
                     break;
                 case CallbackKeytype.PrivateUserCryptKey:
-                    CallbackData(callbackData, account.GetKey(KeyType.PrivateUserEncryptionKey));
+                    SetSignaturePubKey(callbackData, account.GetKey(KeyType.PrivateUserEncryptionKey));
                     break;
                 case CallbackKeytype.PrivateUserSignKey:
-                    CallbackData(callbackData, account.GetKey(KeyType.PrivateUserSignatureKey));
+                    SetSignaturePubKey(callbackData, account.GetKey(KeyType.PrivateUserSignatureKey));
                     break;
                 default:
                     break;

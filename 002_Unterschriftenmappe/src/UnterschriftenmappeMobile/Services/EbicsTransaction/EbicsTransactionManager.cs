@@ -16,46 +16,43 @@ namespace UMappe.Services.EbicsTransaction
 {
 	public partial class EbicsTransactionManager : IEbicsTransactionManager, IClientCFConnector
 	{
-		private List<pelratix.Task> EbicsTasks { get; set; }
-
-
 		Task<bool> UpdateVEUBs(IReadOnlyCollection<BankOrderEntity> bankOrders, string authPassword, string signPassword, bool isVer3)
 		{
 			if (bankOrders != null && bankOrders.Count > 0)
 			{
-				this.EbicsTransactionMode = isVer3 ? EbicsTransactionMode.VEUB_3 : EbicsTransactionMode.VEUB;
-				this.EbicsTasks = new List<pelratix.Task>();
+				this._currentMode = isVer3 ? EbicsTransactionMode.VEUB_3 : EbicsTransactionMode.VEUB;
+				this._unsentTasks = new List<pelratix.Task>();
 
-				arb = new TaskCompletionSource<bool>();
+				hveSignatureRequestCompletionSource = new TaskCompletionSource<bool>();
 
 				if (string.IsNullOrEmpty(authPassword) || string.IsNullOrEmpty(signPassword))
 				{
-					arb.TrySetResult(false);
+					hveSignatureRequestCompletionSource.TrySetResult(false);
 
-					return arb.Task;
+					return hveSignatureRequestCompletionSource.Task;
 				}
 
-				var passwordKeyResult = aqv.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out DerivedKey passwordKey);
-				var signPasswordKeyResult = aqv.Authenticate(signPassword, KeyType.SignaturePasswordKey, out DerivedKey signPasswordKey);
+				var passwordKeyResult = _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out DerivedKey passwordKey);
+				var signPasswordKeyResult = _authenticator.Authenticate(signPassword, KeyType.SignaturePasswordKey, out DerivedKey signPasswordKey);
 
 				var authenticated = passwordKeyResult && signPasswordKeyResult;
 
 				if (authenticated)
 				{
-					Accounts = aqw.GetAllAccounts(passwordKey, signPasswordKey);
+					_accounts = _accountProvider.GetAllAccounts(passwordKey, signPasswordKey);
 
-					if (Accounts is null)
+					if (_accounts is null)
 					{
-						return arb.Task;
+						return hveSignatureRequestCompletionSource.Task;
 					}
 
 					foreach (var order in bankOrders)
 					{
-						var account = Accounts.Find(x => x.Context.PublicKeyID == order.AccountPublicKeyID);
+						var account = _accounts.Find(x => x.Id == order.FkAccountEntity);
 
 						if (account != null)
 						{
-							var accessDto = GetEbicsAccessDtoFromAccount(account);
+							var accessDto = CreateMembershipAccess(account);
 							var orderDetails = new EbicsOrderDetailsDto
 							{
 								OrderType = isVer3 ? "VEU" : "VEUB",
@@ -82,28 +79,28 @@ namespace UMappe.Services.EbicsTransaction
 								DataBase64 = order.DataDigest
 							};
 							var ebicsTask = new EbicsDto(orderDetails, orderData);
-							var ebicsTaskResult = SendOrder(accessDto, ebicsTask);
+							var ebicsTaskResult = CreateTask(accessDto, ebicsTask);
 
 
-							EbicsTasks.Add(ebicsTaskResult);
+							_unsentTasks.Add(ebicsTaskResult);
 						}
 					}
 
-					if (EbicsTasks.Count > 0)
+					if (_unsentTasks.Count > 0)
 					{
-						ProcessEbicsTasks();
+						ExecuteTransaction();
 					}
 
-					return arb.Task;
+					return hveSignatureRequestCompletionSource.Task;
 				}
 				else
 				{
-					arb.TrySetResult(false);
-					return arb.Task;
+					hveSignatureRequestCompletionSource.TrySetResult(false);
+					return hveSignatureRequestCompletionSource.Task;
 				}
 			}
 
-			return arb.Task;
+			return hveSignatureRequestCompletionSource.Task;
 		}
 
 
@@ -111,35 +108,35 @@ namespace UMappe.Services.EbicsTransaction
 		{
 			if (account == null)
 			{
-				return this.aqy.Task;
+				return this.sprRequestCompletionSource.Task;
 			}
 
-			this.EbicsTransactionMode = EbicsTransactionMode.SPR;
-			this.EbicsTasks = new List<pelratix.Task>();
+			this._currentMode = EbicsTransactionMode.SPR;
+			this._unsentTasks = new List<pelratix.Task>();
 
-			this.aqy = new TaskCompletionSource<bool>();
+			this.sprRequestCompletionSource = new TaskCompletionSource<bool>();
 
 			if (string.IsNullOrEmpty(authPassword) || string.IsNullOrEmpty(signPassword))
 			{
-				this.aqy.TrySetResult(false);
+				this.sprRequestCompletionSource.TrySetResult(false);
 
-				return this.aqy.Task;
+				return this.sprRequestCompletionSource.Task;
 			}
 
-			var passwordKeyResult = aqv.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out DerivedKey passwordKey);
-			var signPasswordKeyResult = aqv.Authenticate(signPassword, KeyType.SignaturePasswordKey, out DerivedKey signPasswordKey);
+			var passwordKeyResult = _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out DerivedKey passwordKey);
+			var signPasswordKeyResult = _authenticator.Authenticate(signPassword, KeyType.SignaturePasswordKey, out DerivedKey signPasswordKey);
 
 			var authenticated = passwordKeyResult && signPasswordKeyResult;
 
 			if (authenticated)
 			{
-				this.Accounts = aqw.GetAllAccounts(passwordKey, signPasswordKey);
+				this._accounts = _accountProvider.GetAllAccounts(passwordKey, signPasswordKey);
 
-				var foundaccount = this.Accounts?.Find(x => x.Context.PublicKeyID == account.PublicKeyID);
+				var foundaccount = this._accounts?.Find(x => x.Id == account.Id);
 
 				if (foundaccount != null)
 				{
-					var accessDto = GetEbicsAccessDtoFromAccount(foundaccount);
+					var accessDto = CreateMembershipAccess(foundaccount);
 					var orderDetails = new EbicsOrderDetailsDto
 					{
 						OrderType = "SPR",
@@ -152,22 +149,22 @@ namespace UMappe.Services.EbicsTransaction
 						DataBase64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(".."))
 					};
 					var ebicsTask = new EbicsDto(orderDetails, orderData);
-					var ebicsResult = this.SendOrder(accessDto, ebicsTask);
+					var ebicsResult = this.CreateTask(accessDto, ebicsTask);
 
-					EbicsTasks.Add(ebicsResult);
+					_unsentTasks.Add(ebicsResult);
 				}
 
-				if (EbicsTasks.Count > 0)
+				if (_unsentTasks.Count > 0)
 				{
-					ProcessEbicsTasks();
+					ExecuteTransaction();
 				}
 
-				return this.aqy.Task;
+				return this.sprRequestCompletionSource.Task;
 			}
 			else
 			{
-				aqy.TrySetResult(false);
-				return this.aqy.Task;
+				sprRequestCompletionSource.TrySetResult(false);
+				return this.sprRequestCompletionSource.Task;
 			}
 		}
 
@@ -175,38 +172,38 @@ namespace UMappe.Services.EbicsTransaction
 		{
 			if (account == null)
 			{
-				return this.arf.Task;
+				return this.hcaRequestCompletionSource.Task;
 			}
 
-			this.EbicsTransactionMode = EbicsTransactionMode.HCA;
-			this.EbicsTasks = new List<pelratix.Task>();
+			this._currentMode = EbicsTransactionMode.HCA;
+			this._unsentTasks = new List<pelratix.Task>();
 
-			this.arf = new TaskCompletionSource<bool>();
+			this.hcaRequestCompletionSource = new TaskCompletionSource<bool>();
 
 			if (string.IsNullOrEmpty(authPassword) || string.IsNullOrEmpty(signPassword))
 			{
-				this.arf.TrySetResult(false);
+				this.hcaRequestCompletionSource.TrySetResult(false);
 
-				return this.arf.Task;
+				return this.hcaRequestCompletionSource.Task;
 			}
 
-			var passwordKeyResult = aqv.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out v);
-			var signPasswordKeyResult = aqv.Authenticate(signPassword, KeyType.SignaturePasswordKey, out w);
+			var passwordKeyResult = _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out brief);
+			var signPasswordKeyResult = _authenticator.Authenticate(signPassword, KeyType.SignaturePasswordKey, out longer);
 
 			var authenticated = passwordKeyResult && signPasswordKeyResult;
 
 			if (authenticated)
 			{
-				Accounts = aqw.GetAllAccounts(v, w);
+				_accounts = _accountProvider.GetAllAccounts(brief, longer);
 
-				var foundaccount = Accounts?.Find(x => x.Context.PublicKeyID == account.PublicKeyID);
+				var foundaccount = _accounts?.Find(x => x.Id == account.Id);
 
 				if (foundaccount != null)
 				{
-					s = GenerateAccountKeysEnhancer.GenerateKey(KeyType.PrivateUserAuthenticationKey);
-					t = GenerateAccountKeysEnhancer.GenerateKey(KeyType.PrivateUserEncryptionKey);
+					newHcaAuthenticationKey = GenerateAccountKeysEnhancer.GenerateKey(KeyType.PrivateUserAuthenticationKey);
+					newHcaEncryptionKey = GenerateAccountKeysEnhancer.GenerateKey(KeyType.PrivateUserEncryptionKey);
 
-					var accessDto = GetEbicsAccessDtoFromAccount(foundaccount);
+					var accessDto = CreateMembershipAccess(foundaccount);
 					var orderDetails = new EbicsOrderDetailsDto
 					{
 						OrderType = "HCA",
@@ -216,26 +213,26 @@ namespace UMappe.Services.EbicsTransaction
 					};
 					var orderData = new EbicsOrderdataDto
 					{
-						DataBase64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(OrderDataProvider.GetHCAOrderData(foundaccount, s, t)))
+						DataBase64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(OrderDataProvider.GetHCAOrderData(foundaccount, newHcaAuthenticationKey, newHcaEncryptionKey)))
 					};
 					var ebicsTask = new EbicsDto(orderDetails, orderData);
-					var ebicsTaskResult = SendOrder(accessDto, ebicsTask);
+					var ebicsTaskResult = CreateTask(accessDto, ebicsTask);
 
 
-					EbicsTasks.Add(ebicsTaskResult);
+					_unsentTasks.Add(ebicsTaskResult);
 				}
 
-				if (EbicsTasks.Count > 0)
+				if (_unsentTasks.Count > 0)
 				{
-					ProcessEbicsTasks();
+					ExecuteTransaction();
 				}
 
-				return this.arf.Task;
+				return this.hcaRequestCompletionSource.Task;
 			}
 			else
 			{
-				arf.TrySetResult(false);
-				return this.arf.Task;
+				hcaRequestCompletionSource.TrySetResult(false);
+				return this.hcaRequestCompletionSource.Task;
 			}
 		}
 
@@ -243,37 +240,37 @@ namespace UMappe.Services.EbicsTransaction
 		{
 			if (account == null)
 			{
-				return this.l.Task;
+				return this.pubRequestCompletionSource.Task;
 			}
 
-			this.EbicsTransactionMode = EbicsTransactionMode.PUB;
-			this.EbicsTasks = new List<pelratix.Task>();
+			this._currentMode = EbicsTransactionMode.PUB;
+			this._unsentTasks = new List<pelratix.Task>();
 
-			this.l = new TaskCompletionSource<bool>();
+			this.pubRequestCompletionSource = new TaskCompletionSource<bool>();
 
 			if (string.IsNullOrEmpty(authPassword) || string.IsNullOrEmpty(signPassword))
 			{
-				this.l.TrySetResult(false);
+				this.pubRequestCompletionSource.TrySetResult(false);
 
-				return this.l.Task;
+				return this.pubRequestCompletionSource.Task;
 			}
 
-			var passwordKeyResult = aqv.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out v);
-			var signPasswordKeyResult = aqv.Authenticate(signPassword, KeyType.SignaturePasswordKey, out w);
+			var passwordKeyResult = _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out brief);
+			var signPasswordKeyResult = _authenticator.Authenticate(signPassword, KeyType.SignaturePasswordKey, out longer);
 
 			var authenticated = passwordKeyResult && signPasswordKeyResult;
 
 			if (authenticated)
 			{
-				this.Accounts = aqw.GetAllAccounts(v, w);
+				this._accounts = _accountProvider.GetAllAccounts(brief, longer);
 
-				var foundaccount = Accounts?.Find(x => x.Context.PublicKeyID == account.PublicKeyID);
+				var foundaccount = _accounts?.Find(x => x.Id == account.Id);
 
 				if (foundaccount != null)
 				{
-					u = GenerateAccountKeysEnhancer.GenerateKey(KeyType.PrivateUserSignatureKey);
+					newPubUserSignatureKey = GenerateAccountKeysEnhancer.GenerateKey(KeyType.PrivateUserSignatureKey);
 
-					var accessDto = GetEbicsAccessDtoFromAccount(foundaccount);
+					var accessDto = CreateMembershipAccess(foundaccount);
 					var orderDetails = new EbicsOrderDetailsDto
 					{
 						OrderType = "PUB",
@@ -283,26 +280,26 @@ namespace UMappe.Services.EbicsTransaction
 					};
 					var orderData = new EbicsOrderdataDto
 					{
-						DataBase64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(OrderDataProvider.GetPUBOrderData(foundaccount, u)))
+						DataBase64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(OrderDataProvider.GetPUBOrderData(foundaccount, newPubUserSignatureKey)))
 					};
 					var ebicsTask = new EbicsDto(orderDetails, orderData);
-					var ebicsTaskResult = SendOrder(accessDto, ebicsTask);
+					var ebicsTaskResult = CreateTask(accessDto, ebicsTask);
 
 
-					EbicsTasks.Add(ebicsTaskResult);
+					_unsentTasks.Add(ebicsTaskResult);
 				}
 
-				if (EbicsTasks.Count > 0)
+				if (_unsentTasks.Count > 0)
 				{
-					ProcessEbicsTasks();
+					ExecuteTransaction();
 				}
 
-				return this.l.Task;
+				return this.pubRequestCompletionSource.Task;
 			}
 			else
 			{
-				l.TrySetResult(false);
-				return this.l.Task;
+				pubRequestCompletionSource.TrySetResult(false);
+				return this.pubRequestCompletionSource.Task;
 			}
 		}
 

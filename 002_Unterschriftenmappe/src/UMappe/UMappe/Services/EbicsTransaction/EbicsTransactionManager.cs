@@ -6,7 +6,6 @@ using System.Text;
 using U = global::UMappe.Utilities;
 using UMappe.Entities;
 using UMappe.Models;
-using UMappe.Services.MIVORIA;
 using UMappe.Services.Security;
 using UMappe.Services.XML;
 using src = UMappe.Services.XML.DTO;
@@ -28,7 +27,7 @@ namespace UMappe.Services.EbicsTransaction
         {
             AccountEntity account = null;
 
-            accounts?.TryGetValue(taskResult.TaskId, out account);
+            _taskResultToAccountLink?.TryGetValue(taskResult.TaskId, out account);
 
             Boolean success = taskResult.Status.StatusCode == 6;
 
@@ -63,7 +62,7 @@ namespace UMappe.Services.EbicsTransaction
                     break;
 
                 case TaskResultClassDataBase:
-                    switch (result)
+                    switch (_currentMode.ToOrderMode())
                     {
                         case EbicsTransactionMode.HVE:
                         case EbicsTransactionMode.HVS:
@@ -75,7 +74,7 @@ namespace UMappe.Services.EbicsTransaction
                             if (account != null && success)
                             {
                                 account.Disabled = true;
-                                AccountRepository.Save(account);
+                                _accountProvider.Save(account);
                             }
                             sprRequestCompletionSource.TrySetResult(success);
                             break;
@@ -90,7 +89,7 @@ namespace UMappe.Services.EbicsTransaction
                             {
                                 account.SetKey(KeyType.PrivateUserAuthenticationKey, newHcaAuthenticationKey);
                                 account.SetKey(KeyType.PrivateUserEncryptionKey, newHcaEncryptionKey);
-                                AccountRepository.Save(account, brief, longer);
+                                _accountProvider.Save(account, brief, longer);
                             }
 
                             newHcaAuthenticationKey = null;
@@ -109,7 +108,7 @@ namespace UMappe.Services.EbicsTransaction
                                 newPubUserSignatureKey != null && newPubUserSignatureKey.Data.Length != 0)
                             {
                                 account.SetKey(KeyType.PrivateUserSignatureKey, newPubUserSignatureKey);
-                                AccountRepository.Save(account, brief, longer);
+                                _accountProvider.Save(account, brief, longer);
                             }
 
                             newPubUserSignatureKey = null;
@@ -137,7 +136,7 @@ namespace UMappe.Services.EbicsTransaction
                                 byte[] data = Convert.FromBase64String(ebicsDto.OrderData.DataBase64);
                                 string filedata = Encoding.UTF8.GetString(data, 0, data.Length);
 
-                                switch (result)
+                                switch (_currentMode.ToOrderMode())
                                 {
                                     /* 
                                      * Process the HPB results
@@ -219,7 +218,7 @@ namespace UMappe.Services.EbicsTransaction
                                                 /*
                                                  * Store public bank keys
                                                  */
-                                                AccountRepository.Save(account);
+                                                _accountProvider.Save(account);
                                             }
                                         }
                                         break;
@@ -277,7 +276,7 @@ namespace UMappe.Services.EbicsTransaction
 
                                                 if (orderDetail.TotalAmount != null)
                                                 {
-                                                    bankOrderEntity.TotalAmount = (Decimal)orderDetail.TotalAmount;
+                                                    bankOrderEntity.TotalAmount = ((Decimal)orderDetail.TotalAmount).ToString(System.Globalization.CultureInfo.InvariantCulture);
                                                 }
                                                 bankOrderEntity.Currency = orderDetail.Currency;
 
@@ -371,7 +370,7 @@ namespace UMappe.Services.EbicsTransaction
                                                 bankOrderEntity.InterfaceOrigin = BankInterface.Ebics;
 
                                                 bankOrderEntity.Markiert = U.Settings.DEFAULT_BANK_ORDER_MARK_LAUNCH_MARK;
-                                                bankOrders.Add(bankOrderEntity);
+                                                _accountOverview.Add(bankOrderEntity);
                                             }
 
                                         }
@@ -937,19 +936,25 @@ namespace UMappe.Services.EbicsTransaction
                     break;
             }
 
-            this.pendingTaskIds.Remove(taskResult.TaskId);
-            if (this.pendingTaskIds.Count != 0)
+            this._unsentResults.Remove(taskResult.TaskId);
+            if (this._unsentResults.Count != 0)
             {
                 return;
             }
 
-            switch (result)
+            switch (_currentMode.ToOrderMode())
             {
                 case EbicsTransactionMode.HVZ:
-                    hvzRequestCompletionSource.TrySetResult(bankOrders);
+                    hvzRequestCompletionSource.TrySetResult(_accountOverview);
                     break;
                 case EbicsTransactionMode.HPB:
                     hpbRequestCompletionSource.TrySetResult(success);
+                    break;
+                case EbicsTransactionMode.HVT:
+                    hvtResponseCompletionSource.TrySetResult(new List<BankOrderInfoEntity>());
+                    break;
+                case EbicsTransactionMode.HEV:
+                    hevRequestCompletionSource.TrySetResult(new List<String>());
                     break;
                 case EbicsTransactionMode.VSS:
                 case EbicsTransactionMode.VSZ:

@@ -9,7 +9,6 @@ using System.Runtime.ExceptionServices;
 using UMappe.Configuration;
 using UMappe.Entities;
 using UMappe.Helpers;
-using UMappe.Licensing.CheckResults;
 using UMappe.Diagnostics;
 using Xamarin.Essentials;
 

@@ -10,7 +10,6 @@ using UMappe.Enums;
 using Newtonsoft.Json;
 using UMappe.Diagnostics;
 using UMappe.Helpers;
-using UMappe.Serialization;
 using UMappe.Services.Provider;
 using UMappe.Services.Security.SecureVaultStorage;
 using UMappe.Configuration;
@@ -211,7 +210,7 @@ namespace UMappe.Services.LMS
 
             using (HttpRequestMessage request = new HttpRequestMessage
             {
-                RequestUri = new Uri(string.Concat(configManager.LMSBaseUrl, LMSPath)),
+                RequestUri = new Uri(string.Concat(configManager.LMSBaseUrl.TrimEnd('/'), "/", LMSPath.TrimStart('/'))),
                 Method = HttpMethod.Post,
                 Content = new StringContent(JsonConvert.SerializeObject(lmsrequestdata), Encoding.UTF8, n.a(82648))
             })
@@ -338,7 +337,7 @@ namespace UMappe.Services.LMS
 
                         if (result.killswitch != null)
                         {
-                            Settings.Killswitch = new Killswitch
+                            Settings.Killswitch = new Entities.Killswitch
                             {
                                 Action = result.killswitch.action,
                                 ExpDuration = result.killswitch.expDuraton,

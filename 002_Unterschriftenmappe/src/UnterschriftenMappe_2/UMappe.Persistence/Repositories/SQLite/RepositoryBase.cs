@@ -6,7 +6,6 @@ using UMappe.Entities;
 using UMappe.Persistence.ContextMgmt;
 using UMappe.Persistence.ContextMgmt.SQLite;
 using SQLite;
-using UMappe.Enumerations;
 
 namespace UMappe.Persistence.Repositories.SQLite
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using UMappe.Entities;
 using UMappe.Helpers;
-using UMappe.Helpers.Crypto.Constants;
 using UMappe.Models;
 using UMappe.Services.Provider;
 using UMappe.Services.Security;
@@ -15,38 +14,36 @@ namespace UMappe.Services.EbicsTransaction
 {
     public partial class EbicsTransactionManager : IEbicsTransactionManager, IClientCFConnector
     {
-        List<pelratix.Task> Tasks { get => n; set => n = value; }
-
         public Task<List<BankOrderInfoEntity>> ObtainOrderInfos(BankOrderEntity bankOrder, string authPassword)
         {
-            TransactionMode = EbicsTransactionMode.DownloadOrderInfos;
+            _currentMode = EbicsTransactionMode.DownloadOrderInfos;
 
-            ara = new TaskCompletionSource<List<BankOrderInfoEntity>>();
+            hvtResponseCompletionSource = new TaskCompletionSource<List<BankOrderInfoEntity>>();
 
-            Tasks = new List<pelratix.Task>();
+            _unsentTasks = new List<pelratix.Task>();
 
             if (!string.IsNullOrEmpty(authPassword))
             {
                 var authenticated =
-                    aqv.Authenticate(authPassword, KeyType.AuthenticationPasswordKey,
+                    _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey,
                         out var authenticationKey);
 
                 if (!authenticated)
                 {
-                    ara.TrySetResult(new List<BankOrderInfoEntity>());
+                    hvtResponseCompletionSource.TrySetResult(new List<BankOrderInfoEntity>());
 
-                    return ara.Task;
+                    return hvtResponseCompletionSource.Task;
                 }
 
-                if (bankOrder == null) return ara.Task;
+                if (bankOrder == null) return hvtResponseCompletionSource.Task;
 
-                Accounts = aqw.GetAllAccounts(authenticationKey);
+                _accounts = _accountProvider.GetAllAccounts(authenticationKey);
 
-                var account = Accounts?.Find(a => a.Oid == bankOrder.OriginAccountOid);
+                var account = _accounts?.Find(a => a.Id == bankOrder.FkAccountEntity);
 
                 if (account != null)
                 {
-                    var access = AccessFromAccount(account);
+                    var access = CreateMembershipAccess(account);
 
                     var ebicsOrderDataDownloadOrderId =
                         bankOrder.OrderDetailsAvailable
@@ -112,8 +109,8 @@ namespace UMappe.Services.EbicsTransaction
 
                     var ebicsOrderDetails = new EbicsOrderDetailsDto
                     {
-                        OrderType = "DSZ",
-                        OrderAttribute = "DOWN",
+                        OrderType = "HVT",
+                        OrderAttribute = "DZHNN",
                         OrderParameters = ebicsOrderParameters
                     };
 
@@ -121,26 +118,26 @@ namespace UMappe.Services.EbicsTransaction
 
                     var ebicsDto = new EbicsDto(ebicsOrderDetails, ebicsOrderData);
 
-                    var request = PerformXmlPost(access, ebicsDto);
+                    var request = CreateTask(access, ebicsDto);
 
-                    Tasks.Add(request);
+                    _unsentTasks.Add(request);
                 }
 
-                if (Tasks.Count > 0)
+                if (_unsentTasks.Count > 0)
                 {
-                    EndTransaction();
+                    ExecuteTransaction();
                 }
                 else
                 {
-                    ara.TrySetResult(new List<BankOrderInfoEntity>());
+                    hvtResponseCompletionSource.TrySetResult(new List<BankOrderInfoEntity>());
                 }
             }
             else
             {
-                ara.TrySetResult(new List<BankOrderInfoEntity>());
+                hvtResponseCompletionSource.TrySetResult(new List<BankOrderInfoEntity>());
             }
 
-            return ara.Task;
+            return hvtResponseCompletionSource.Task;
         }
 
         public Task<bool> SignOrder(BankOrderEntity bankOrder, string authPassword, string signPassword)
@@ -177,34 +174,34 @@ namespace UMappe.Services.EbicsTransaction
         public Task<string> GetSignedOrderHashForBankOrder(BankOrderEntity bankOrder, string authPassword,
             string signPassword, bool sign)
         {
-            if (bankOrder == null) return m.Task;
+            if (bankOrder == null) return hveSignatureTresholdAmountInSmallestCurrencyUnitRequestCompletionSource.Task;
 
-            TransactionMode = EbicsTransactionMode.SignOrderHash;
+            _currentMode = EbicsTransactionMode.SignOrderHash;
 
-            Tasks = new List<pelratix.Task>();
+            _unsentTasks = new List<pelratix.Task>();
 
-            m = new TaskCompletionSource<string>();
+            hveSignatureTresholdAmountInSmallestCurrencyUnitRequestCompletionSource = new TaskCompletionSource<string>();
 
             if (!string.IsNullOrEmpty(authPassword) && !string.IsNullOrEmpty(signPassword))
             {
-                var authOk = aqv.Authenticate(authPassword, KeyType.AuthenticationPasswordKey,
+                var authOk = _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey,
                     out var authenticationKey);
-                var signOk = aqv.Authenticate(signPassword, KeyType.SignaturePasswordKey,
+                var signOk = _authenticator.Authenticate(signPassword, KeyType.SignaturePasswordKey,
                     out var signingKey);
 
                 var passwords = authOk && signOk;
 
                 if (passwords)
                 {
-                    Accounts = aqw.GetAllAccounts(authenticationKey, signingKey);
+                    _accounts = _accountProvider.GetAllAccounts(authenticationKey, signingKey);
 
-                    var account = Accounts.Find(a => a.Oid == bankOrder.OriginAccountOid);
+                    var account = _accounts.Find(a => a.Id == bankOrder.FkAccountEntity);
 
                     var orderInTransaction = account != null;
 
                     if (orderInTransaction)
                     {
-                        var access = AccessFromAccount(account);
+                        var access = CreateMembershipAccess(account);
 
                         var ebicsOrderParameters = new EbicsOrderParametersDto
                         {
@@ -229,7 +226,7 @@ namespace UMappe.Services.EbicsTransaction
 
                         var ebicsOrderDetails = new EbicsOrderDetailsDto()
                         {
-                            OrderType = sign ? "xml_order_single_sign" : "xml_order_single_cancel_repo",
+                            OrderType = sign ? "HVE" : "HVS",
                             OrderAttribute = "DZHNN",
                             OrderID = string.Empty,
                             OrderParameters = ebicsOrderParameters
@@ -243,64 +240,64 @@ namespace UMappe.Services.EbicsTransaction
 
                         var ebicsDto = new EbicsDto(ebicsOrderDetails, ebicsOrderData);
 
-                        var request = PerformXmlPost(access, ebicsDto);
+                        var request = CreateTask(access, ebicsDto);
 
-                        Tasks.Add(request);
+                        _unsentTasks.Add(request);
                     }
 
-                    if (Tasks.Count > 0)
+                    if (_unsentTasks.Count > 0)
                     {
-                        EndTransaction();
+                        ExecuteTransaction();
                     }
                     else
                     {
-                        m.TrySetResult(string.Empty);
+                        hveSignatureTresholdAmountInSmallestCurrencyUnitRequestCompletionSource.TrySetResult(string.Empty);
                     }
                 }
                 else
                 {
-                    m.TrySetResult(string.Empty);
+                    hveSignatureTresholdAmountInSmallestCurrencyUnitRequestCompletionSource.TrySetResult(string.Empty);
                 }
             }
             else
             {
-                m.TrySetResult(string.Empty);
+                hveSignatureTresholdAmountInSmallestCurrencyUnitRequestCompletionSource.TrySetResult(string.Empty);
             }
 
-            return m.Task;
+            return hveSignatureTresholdAmountInSmallestCurrencyUnitRequestCompletionSource.Task;
         }
 
 
         Task<bool> Sign(BankOrderEntity bankOrder, string authPassword, string signPassword, bool sign)
         {
-            if (bankOrder == null) return arb.Task;
+            if (bankOrder == null) return hveSignatureRequestCompletionSource.Task;
 
-            TransactionMode = (sign ? EbicsTransactionMode.SignOrder : EbicsTransactionMode.CancelOrder);
+            _currentMode = (sign ? EbicsTransactionMode.SignOrder : EbicsTransactionMode.CancelOrder);
 
-            Tasks = new List<pelratix.Task>();
+            _unsentTasks = new List<pelratix.Task>();
 
-            arb = new TaskCompletionSource<bool>();
+            hveSignatureRequestCompletionSource = new TaskCompletionSource<bool>();
 
             if (!string.IsNullOrEmpty(authPassword) && !string.IsNullOrEmpty(signPassword))
             {
-                var authOk = aqv.Authenticate(authPassword, KeyType.AuthenticationPasswordKey,
+                var authOk = _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey,
                     out var authenticationKey);
-                var signOk = aqv.Authenticate(signPassword, KeyType.SignaturePasswordKey,
+                var signOk = _authenticator.Authenticate(signPassword, KeyType.SignaturePasswordKey,
                     out var signingKey);
 
                 var passwords = authOk && signOk;
 
                 if (passwords)
                 {
-                    Accounts = aqw.GetAllAccounts(authenticationKey, signingKey);
+                    _accounts = _accountProvider.GetAllAccounts(authenticationKey, signingKey);
 
-                    var account = Accounts.Find(a => a.Oid == bankOrder.OriginAccountOid);
+                    var account = _accounts.Find(a => a.Id == bankOrder.FkAccountEntity);
 
                     var orderInTransaction = account != null;
 
                     if (orderInTransaction)
                     {
-                        var access = AccessFromAccount(account);
+                        var access = CreateMembershipAccess(account);
 
                         var ebicsOrderParameters = new EbicsOrderParametersDto
                         {
@@ -333,7 +330,7 @@ namespace UMappe.Services.EbicsTransaction
 
                         var ebicsOrderDetails = new EbicsOrderDetailsDto()
                         {
-                            OrderType = sign ? "xml_order_single_sign" : "xml_order_single_cancel",
+                            OrderType = sign ? "HVE" : "HVS",
                             OrderAttribute = "DZHNN",
                             OrderID = string.Empty,
                             OrderParameters = ebicsOrderParameters
@@ -346,31 +343,31 @@ namespace UMappe.Services.EbicsTransaction
 
                         var ebicsDto = new EbicsDto(ebicsOrderDetails, ebicsOrderData);
 
-                        var request = PerformXmlPost(access, ebicsDto);
+                        var request = CreateTask(access, ebicsDto);
 
-                        Tasks.Add(request);
+                        _unsentTasks.Add(request);
                     }
 
-                    if (Tasks.Count > 0)
+                    if (_unsentTasks.Count > 0)
                     {
-                        EndTransaction();
+                        ExecuteTransaction();
                     }
                     else
                     {
-                        arb.TrySetResult(false);
+                        hveSignatureRequestCompletionSource.TrySetResult(false);
                     }
                 }
                 else
                 {
-                    arb.TrySetResult(false);
+                    hveSignatureRequestCompletionSource.TrySetResult(false);
                 }
             }
             else
             {
-                arb.TrySetResult(false);
+                hveSignatureRequestCompletionSource.TrySetResult(false);
             }
 
-            return arb.Task;
+            return hveSignatureRequestCompletionSource.Task;
         }
     }
 }

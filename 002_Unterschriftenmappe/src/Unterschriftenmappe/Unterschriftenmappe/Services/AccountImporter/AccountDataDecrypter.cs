@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using UMappe.Services.Account;
-using UMappe.Services.Account.Models;
-using UMappe.Services.PSD2;
 using UMappe.Services.Security;
 
 namespace UMappe.Services.AccountImporter

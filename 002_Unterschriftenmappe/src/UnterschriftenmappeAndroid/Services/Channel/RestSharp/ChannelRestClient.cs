@@ -35,7 +35,7 @@ namespace UMappe.Services.Channel.RestSharp
             {
                 using (httpRequestMessage = new HttpRequestMessage
                 {
-                    RequestUri = new Uri(configManager.ChannelBaseUrl + "v2018.03/service/multi"),
+                    RequestUri = new Uri(configManager.ChannelBaseUrl.TrimEnd('/') + "/" + CLASSIC_SERVICE_BASEURI),
                     Method = HttpMethod.Post,
                     Content = new StringContent(JsonConvert.SerializeObject(channelRequestData), Encoding.UTF8,
                         "application/json")

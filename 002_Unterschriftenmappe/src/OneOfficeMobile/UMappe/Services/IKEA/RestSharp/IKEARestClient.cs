@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using UMappe.Configuration;
 using UMappe.Diagnostics;
 using UMappe.Helpers;
-using UMappe.Helpers.Extensions;
 using Newtonsoft.Json;
 
 namespace UMappe.Services.IKEA.RestSharp
@@ -24,7 +23,7 @@ namespace UMappe.Services.IKEA.RestSharp
         public async Task<IKEAResponseData> GetIKEAData(IKEARequestData ikeaRequestData)
         {
             HttpRequestMessage request = new HttpRequestMessage();
-            request.RequestUri = new Uri(configManager.ChannelBaseUrl + IKEA);
+            request.RequestUri = new Uri(configManager.ChannelBaseUrl.TrimEnd('/') + "/" + IKEA);
             request.Method = HttpMethod.Post;
             request.Content = new StringContent(JsonConvert.SerializeObject(ikeaRequestData), Encoding.UTF8, "application/json");
 

@@ -6,8 +6,6 @@ namespace UMappe.Services.EbicsTransaction
 {
     public partial class EbicsTransactionManager : IEbicsTransactionManager, mivoria.IClientCFConnector
     {
-        private System.Collections.Generic.List<pelratix.Task> Tasks { get; set; }
-
         private static mivoria.CallbackItem GetCallbackItemByName(mivoria.CFCallbackData cfCallbackData)
         {
             var item = cfCallbackData?.CallbackItemVector?.FirstOrDefault(var => var.Name == "ebicsSignaturePubKey");

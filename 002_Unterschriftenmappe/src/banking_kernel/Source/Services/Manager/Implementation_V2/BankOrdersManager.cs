@@ -593,7 +593,7 @@ namespace UMappe.Services.Manager
                     }
 
                     // Zahlungs Rueckrechnungsanforderungen pain.007.001.02
-                    else if (xmlPart.Contains("Document"))
+                    else if (xmlPart.Contains("CstmrPmtRvsl"))
                     {
                         UMappe.Services.XML.DTO.pain_007_001_02.Document ret = XMLParser<UMappe.Services.XML.DTO.pain_007_001_02.Document>.Parse(xmlPart);
 
@@ -763,7 +763,7 @@ namespace UMappe.Services.Manager
                     }
 
                     // Firmenlastschrift pain.008.002.02_GBIC_3.003.001
-                    else if (xmlPart.Contains("Document"))
+                    else if (xmlPart.Contains("CstmrDrctDbtInitn"))
                     {
                         UMappe.Services.XML.DTO.pain_008_001_02_GBIC_3.Document ddebitret = XMLParser<UMappe.Services.XML.DTO.pain_008_001_02_GBIC_3.Document>.Parse(xmlPart);
 
@@ -864,7 +864,7 @@ namespace UMappe.Services.Manager
                     }
 
                     // Firmenüberweisung pain.001.003.03_GBIC_3.004.001
-                    else if (xmlPart.Contains("Document"))
+                    else if (xmlPart.Contains("CstmrCdtTrfInitn"))
                     {
                         UMappe.Services.XML.DTO.pain_001_001_03_GBIC_3.Document retCompanyTransfer = XMLParser<UMappe.Services.XML.DTO.pain_001_001_03_GBIC_3.Document>.Parse(xmlPart);
 

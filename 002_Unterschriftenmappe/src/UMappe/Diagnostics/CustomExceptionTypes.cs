@@ -1,0 +1,25 @@
+namespace UMappe.Diagnostics
+{
+    public enum CustomExceptionTypes
+    {
+        IAP_ERROR,
+        DATABASE_ERROR,
+        PARSER_ERROR,
+        UnexpectedExceptionInAndroid,
+        STATISTICS_ERROR,
+        MATOMO_ERROR,
+        CHANNEL_RESTCLIENT_ERROR,
+        BANKORDERSMANAGER_ERROR,
+        ACCOUNTCREATOR_ERROR,
+        SFMFINGERPRINT_ERROR,
+        SECURESTORAGE_ERROR,
+        LMS_ERROR,
+        LAST_SESSION_ERROR,
+        KILLSWITCH_ERROR,
+        IKEA_RESTCLIENT_ERROR,
+        FKP_CONNECTION_ERROR,
+        CHANNELRESPONSEJSON_EXCEPTION,
+        CHANNELHTTPREQUEST_EXCEPTION,
+        ACCOUNTMIGRATOR_ERROR
+    }
+}

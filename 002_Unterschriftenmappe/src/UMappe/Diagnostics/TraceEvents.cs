@@ -1,0 +1,10 @@
+namespace UMappe.Diagnostics
+{
+    public enum TraceEvents
+    {
+        DEBUG,
+        INFO,
+        WARN,
+        ERROR
+    }
+}

@@ -1,0 +1,13 @@
+using UMappe.Resources.Strings;
+
+namespace UMappe.Localisation
+{
+    /// <summary>
+    /// Texts of the import start page.
+    /// </summary>
+    public static class Startpage
+    {
+        // Back button title
+        public static string DIMNAv => AppResources.Back;
+    }
+}

@@ -1,0 +1,13 @@
+namespace UMappe.Models
+{
+    /// <summary>
+    /// Names of the FKP entries in the secure storage.
+    /// </summary>
+    public enum PersistenceKey
+    {
+        FKPUserID,
+        FKPPassword,
+        FKPBankcode,
+        FKPUrl
+    }
+}

@@ -1,0 +1,29 @@
+namespace UMappe.Services.AccountImporter
+{
+    public enum AccountImporterFailureCode
+    {
+        KeyDerivationFailure,
+        InsufficientSegmentsAdded,
+        ImportPasswordInvalid,
+        FKPSendUserKeysFailed,
+        FKPSendBankKeysFailed,
+        DecryptionFailure,
+        SigningPasswordMismatch,
+        NumberOfSegmentsInvalid,
+        IncompleteSegment,
+        HMACVerificationFailure,
+        CurrentSegmentNumberInvalid,
+        AuthenticationPasswordMismatch,
+        UserKeyMissing,
+        NoMigrationAccountDataAdded,
+        LicenseDataStringInvalid,
+        FKPSendINIFailed,
+        FKPSendHIAFailed,
+        DataBaseError,
+        ContextIncomplete,
+        BankCodesMissing,
+        AccountDataStringInvalid,
+        A004NotSupported,
+        FKPImportDataMissing
+    }
+}

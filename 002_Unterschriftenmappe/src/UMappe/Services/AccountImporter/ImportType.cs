@@ -1,0 +1,10 @@
+namespace UMappe.Services.AccountImporter
+{
+    public enum ImportType
+    {
+        Unknown,
+        SFirm,
+        Export,
+        FKP
+    }
+}

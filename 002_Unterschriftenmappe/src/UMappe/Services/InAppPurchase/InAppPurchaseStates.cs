@@ -1,0 +1,10 @@
+namespace UMappe.Services.InAppPurchase
+{
+    public enum InAppPurchaseStates
+    {
+        CONNECTIONFAILURE,
+        PENDING,
+        NOTPURCHASED,
+        PURCHASED
+    }
+}

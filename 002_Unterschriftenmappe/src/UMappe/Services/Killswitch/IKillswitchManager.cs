@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace UMappe.Services.Killswitch
+{
+    public interface IKillswitchManager
+    {
+        Task<bool> ExecuteKillswitchRequest();
+    }
+}

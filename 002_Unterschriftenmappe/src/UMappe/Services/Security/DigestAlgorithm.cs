@@ -1,0 +1,9 @@
+namespace UMappe.Services.Security
+{
+    public enum DigestAlgorithm
+    {
+        SHA1,
+        SHA256,
+        SHA512
+    }
+}
