@@ -2,6 +2,7 @@
 // TLS client certificate the app hands it.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Security.Cryptography.X509Certificates;
@@ -17,11 +18,13 @@ namespace ModernHttpClient
                 UseCookies = true;
                 CookieContainer = cookieHandler.Container;
             }
+            // The app names the pfx file of its package; a package without that file sends no client certificate.
             var certificate = tlsConfig?.ClientCertificate;
-            if (!string.IsNullOrEmpty(certificate?.RawData))
+            var pfx = certificate?.RawData == null ? null : Path.Combine(AppContext.BaseDirectory, certificate.RawData);
+            if (pfx != null && File.Exists(pfx))
             {
                 ClientCertificateOptions = ClientCertificateOption.Manual;
-                ClientCertificates.Add(X509CertificateLoader.LoadPkcs12(Convert.FromBase64String(certificate.RawData), certificate.Passphrase));
+                ClientCertificates.Add(X509CertificateLoader.LoadPkcs12FromFile(pfx, certificate.Passphrase));
             }
         }
     }
@@ -41,7 +44,7 @@ namespace ModernHttpClient
 
     public class ClientCertificate
     {
-        /// <summary>The PKCS#12 (pfx) file, base64 encoded.</summary>
+        /// <summary>The name of the PKCS#12 (pfx) file in the app package.</summary>
         public string RawData { get; set; }
 
         public string Passphrase { get; set; }

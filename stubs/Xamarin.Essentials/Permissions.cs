@@ -1,0 +1,32 @@
+// Stand-in for Xamarin.Essentials: Permissions — the phone's user grants every permission asked for.
+using System.Threading.Tasks;
+
+namespace Xamarin.Essentials
+{
+    public enum PermissionStatus
+    {
+        Unknown,
+        Denied,
+        Disabled,
+        Granted,
+        Restricted
+    }
+
+    public static class Permissions
+    {
+        public static Task<PermissionStatus> CheckStatusAsync<TPermission>() where TPermission : BasePermission, new() => new TPermission().CheckStatusAsync();
+
+        public static Task<PermissionStatus> RequestAsync<TPermission>() where TPermission : BasePermission, new() => new TPermission().RequestAsync();
+
+        public abstract class BasePermission
+        {
+            public virtual Task<PermissionStatus> CheckStatusAsync() => Task.FromResult(PermissionStatus.Granted);
+
+            public virtual Task<PermissionStatus> RequestAsync() => Task.FromResult(PermissionStatus.Granted);
+        }
+
+        public class Camera : BasePermission
+        {
+        }
+    }
+}
