@@ -8,12 +8,11 @@ using Prism.AppModel;
 using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services.Dialogs;
-using UMappe.Validation;
 using UMappe.ViewModels;
 
 namespace UMappe.Dialogs
 {
-    public class AppPasswordDialogViewModel : BaseViewModel, IDialogAware, IAutoInitialize, IAbracadabra
+    public class AppPasswordDialogViewModel : BaseViewModel, IDialogAware, IAutoInitialize
     {
         #region Fields
         private readonly ICredentialService _credentialService;

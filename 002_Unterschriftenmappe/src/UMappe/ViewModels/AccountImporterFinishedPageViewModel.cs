@@ -11,8 +11,10 @@ using UMappe.Configuration;
 using UMappe.Diagnostics;
 using UMappe.Entities;
 using UMappe.Helpers;
+using UMappe.Navigation;
 using UMappe.Services.AccountImporter;
 using UMappe.Services.AccountMigrator;
+using UMappe.Services.Channel;
 using UMappe.Services.DialogService;
 using UMappe.Services.LMS;
 using UMappe.Services.Localization;
@@ -143,6 +145,32 @@ namespace UMappe.ViewModels
                 this.pageHeader = value;
                 Device.BeginInvokeOnMainThread(this.AccountImporterViewModelPageHeader_PageHeaderChanged);
             }
+        }
+
+        /// <summary>
+        /// The import result is hidden while accounts are taken over from the old app (the migration result is shown instead).
+        /// </summary>
+        public bool HideImportResult => this.MigrationMode;
+
+        /// <summary>
+        /// The migration result is shown.
+        /// </summary>
+        public bool ShowMigrationResult => this.MigrationMode;
+
+        public AccountImporterFinishedPageViewModel(INavigationService navigationService, ILanguageUpdater languageUpdater, IAccountImporter accountImporter,
+            IAccountMigrator accountMigrator, IAccountProvider accountProvider, ILMSManager lmsManager, IDialogService dialogService,
+            IConfigManager configManager, IChannelManager channelManager) : base(navigationService, languageUpdater)
+        {
+            this._accountImporter = accountImporter;
+            this._accountMigrator = accountMigrator;
+            this._languageUpdater = languageUpdater;
+            this._accountProvider = accountProvider;
+            this._lmsManager = lmsManager;
+            this._dialogService = dialogService;
+            this._configManager = configManager;
+
+            this.navigateBackToMainPage = new DelegateCommand(() => this.NavigationService.NavigateToBankAccountsPage(this._configManager.IOSDevice));
+            this.FetchBrandingCommand = new DelegateCommand<string>(blz => _ = channelManager.FetchBrandingData(blz));
         }
 
         /// <inheritdoc/>

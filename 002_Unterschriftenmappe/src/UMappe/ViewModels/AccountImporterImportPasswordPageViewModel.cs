@@ -1,11 +1,8 @@
-using n = UMappe.j;
 using FFImageLoading.Svg.Forms;
 using Prism.AppModel;
 using Prism.Navigation;
 using System;
-using UMappe.Contracts;
 using UMappe.Helpers;
-using UMappe.Models.AccountImporter;
 using UMappe.Navigation;
 using UMappe.Services.AccountImporter;
 using UMappe.Services.AccountMigrator;
@@ -13,15 +10,15 @@ using UMappe.Services.DialogService;
 using UMappe.Services.Localization;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using System.Threading.Tasks;
 using System.Windows.Input;
-using UMappe.Services.Navigator;
 using Prism.Commands;
-using UMappe.Controls;
 
 namespace UMappe.ViewModels
 {
-    public class AccountImporterImportPasswordPageViewModel : BaseViewModel, Prism.AppModel.IAutoInitialize, Prism.AppModel.IAbracadabra
+    public class AccountImporterImportPasswordPageViewModel : BaseViewModel, Prism.AppModel.IAutoInitialize
     {
+        private static readonly j n = new j();
         private readonly IAccountImporter m_AccountImporter;
         private readonly IAccountMigrator m_AccountMigrator;
         private readonly ILanguageUpdater m_LanguageUpdater;
@@ -110,6 +107,36 @@ namespace UMappe.ViewModels
                       base.RaisePropertyChanged(n[2975]);
                   });
             }
+        }
+
+        private readonly IDialogService m_DialogService;
+
+        public AccountImporterImportPasswordPageViewModel(INavigationService navigationService, ILanguageUpdater languageUpdater, IAccountImporter accountImporter, IAccountMigrator accountMigrator, IDialogService dialogService)
+            : base(navigationService, languageUpdater)
+        {
+            m_AccountImporter = accountImporter;
+            m_AccountMigrator = accountMigrator;
+            m_LanguageUpdater = languageUpdater;
+            m_DialogService = dialogService;
+            m_ReturnPressedCommand = new DelegateCommand(() => Task.Run(CheckImportPasswordAsync));
+        }
+
+        /// <summary>
+        /// Decrypts the scanned (or migrated) account data with the password entered; if it fits, the authentication password is next.
+        /// </summary>
+        private async Task CheckImportPasswordAsync()
+        {
+            AccountImporterResult result = MigrationMode ? m_AccountMigrator.Validate() : m_AccountImporter.Validate();
+
+            if (result.HasFailure(AccountImporterFailureCode.ImportPasswordInvalid) || result.HasFailure(AccountImporterFailureCode.DecryptionFailure)
+                || result.HasFailure(AccountImporterFailureCode.KeyDerivationFailure) || result.HasFailure(AccountImporterFailureCode.HMACVerificationFailure))
+            {
+                await m_DialogService.DisplayAlertAsync(m_LanguageUpdater["AccountImporterImportPasswordPageWrongImportPasswordTitle"],
+                    m_LanguageUpdater["AccountImporterImportPasswordPageWrongImportPasswordText"], m_LanguageUpdater["Ok"]);
+                return;
+            }
+
+            await Device.InvokeOnMainThreadAsync(() => NavigationService.NavigateToAuthPasswordPage((NavigationParameterKey.MigrationMode, MigrationMode)));
         }
 
         private async void OpenLinkInternalAsync()

@@ -22,7 +22,7 @@ using Xamarin.Forms;
 
 namespace UMappe.ViewModels
 {
-    public class AccountImporterSignPasswordPageViewModel : BaseViewModel, IAutoInitialize, IAbracadabra
+    public class AccountImporterSignPasswordPageViewModel : BaseViewModel, IAutoInitialize
     {
         private readonly IAccountImporter AccountImporter;
         private readonly IAccountMigrator AccountMigrator;

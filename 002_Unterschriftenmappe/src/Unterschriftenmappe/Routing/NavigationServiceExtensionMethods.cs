@@ -1,4 +1,3 @@
-using banking_kernel.Settings.FKPToggle;
 using Prism.Navigation;
 using System;
 using System.Diagnostics;
@@ -214,9 +213,9 @@ namespace UMappe.Navigation
         }
 
         //License Charge Pages
-        public static void NavigateToOrderDetailsPage(this INavigationService navigationService, object selectedOrder)
+        public static void NavigateToOrderDetailsPage(this INavigationService navigationService, object order)
         {
-            navigationService.NavigateAsyncWithTracking(Pages.OrderDetailsPage, (nameof(selectedOrder), selectedOrder));
+            navigationService.NavigateAsyncWithTracking(Pages.OrderDetailsPage, (nameof(order), order));
         }
         #endregion
 

@@ -20,7 +20,7 @@ namespace UMappe.ViewModels
         
         #region - Commands
 
-        public ICommand NavigateToAccountImporterImportPasswordPage => navigateToAccountImporterImportPasswordPageCommand ?? (navigateToAccountImporterImportPasswordPageCommand = new Command(() => NavigationService.NavigateToAccountImporterImportPasswordPage((nameof(AccountImporterImportPasswordPageViewModel.ToMigrate), true))));
+        public ICommand NavigateToAccountImporterImportPasswordPage => navigateToAccountImporterImportPasswordPageCommand ?? (navigateToAccountImporterImportPasswordPageCommand = new Command(() => NavigationService.NavigateToAccountImporterImportPasswordPage((nameof(AccountImporterImportPasswordPageViewModel.MigrationMode), true))));
         public ICommand OpenLinkCommand => openLinkCommand ?? (openLinkCommand = new Command(async () => { await Launcher.OpenAsync(languageUpdater["LinkGsgUrl"]); }));
 
         #endregion

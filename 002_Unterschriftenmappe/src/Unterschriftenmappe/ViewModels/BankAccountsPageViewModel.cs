@@ -10,7 +10,7 @@ using UMappe.Configuration;
 using UMappe.Entities;
 using UMappe.Helpers;
 using UMappe.Navigation;
-using UMappe.Resources;
+using UMappe.Resources.Strings;
 using UMappe.Services;
 using UMappe.Services.DialogService;
 using UMappe.Services.Localization;

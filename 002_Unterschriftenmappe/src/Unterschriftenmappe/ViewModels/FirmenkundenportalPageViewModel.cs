@@ -178,8 +178,8 @@ namespace UMappe.ViewModels
 			}
 
 			await _dialogService.DisplayAlertAsync(
-				_languageUpdater[""],
-				_languageUpdater[""],
+				_languageUpdater["deleteFKPHeader"],
+				_languageUpdater["DialogFKPLoginFailed"],
 				_languageUpdater["deleteFKPOkButton"]);
 			return false;
 		}

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using UMappe.Extensions;
-using UMappe.Views.Orders;
 
 namespace UMappe.Views
 {

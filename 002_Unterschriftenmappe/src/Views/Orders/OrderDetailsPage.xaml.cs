@@ -11,9 +11,17 @@ namespace UMappe.Views
         public OrderDetailsPage()
         {
             InitializeComponent();
+        }
 
-            var viewModel = (OrderDetailsPageViewModel)BindingContext;
-            viewModel.RefreshListViewEvent += RefreshListView;
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+
+            // Prism sets the view model after the constructor
+            if (BindingContext is OrderDetailsPageViewModel viewModel)
+            {
+                viewModel.RefreshListViewEvent += RefreshListView;
+            }
         }
 
         void RefreshListView(int viewModelNumber, int visibleRow, bool isFormatted)

@@ -4,7 +4,7 @@ using System.Windows.Input;
 using Prism;
 using Prism.Ioc;
 using UMappe.Configuration;
-using UMappe.Resources.Localization;
+using UMappe.Resources.Strings;
 using Xamarin.Forms;
 
 namespace UMappe.UI.Controls

@@ -23,7 +23,7 @@ using Prism.AppModel;
 
 namespace UMappe.ViewModels
 {
-    public class AuthPasswordPageViewModel : BaseViewModel, IAutoInitialize, IAbracadabra
+    public class AuthPasswordPageViewModel : BaseViewModel, IAutoInitialize
     {
         private readonly IAccountImporter accountImporter;
         private readonly IAccountMigrator accountMigrator;
@@ -113,7 +113,7 @@ namespace UMappe.ViewModels
             }
         };
 
-        public string Title => string.IsNullOrEmpty(NavigatedFrom) || string.CompareOrdinal(NavigatedFrom, nameof(Views.AccountImporter.AccountImporterAccessPage)) != 0
+        public string Title => string.IsNullOrEmpty(NavigatedFrom) || string.CompareOrdinal(NavigatedFrom, nameof(Views.AccountImporter.AccountCreatorDetailsPage)) != 0
             ? languageUpdater[Constants.TITLE_AUTH_PASSWORD]
             : languageUpdater[Constants.TITLE_AUTH_PASSWORD_IMPORTED];
 
@@ -246,7 +246,7 @@ namespace UMappe.ViewModels
 
             accountImporter.SetAuthenticationPassword(this.AuthPassword);
 
-            if (accountImporter.CurrentImportType == ImportType.FKP || string.IsNullOrEmpty(NavigatedFrom) || string.CompareOrdinal(NavigatedFrom, nameof(Views.AccountImporter.AccountImporterAccessPage)) != 0)
+            if (accountImporter.CurrentImportType == ImportType.FKP || string.IsNullOrEmpty(NavigatedFrom) || string.CompareOrdinal(NavigatedFrom, nameof(Views.AccountImporter.AccountCreatorDetailsPage)) != 0)
             {
                 await Device.InvokeOnMainThreadAsync(() => NavigationService.NavigateToAccountImporterSignPasswordPage(null));
                 return;
@@ -297,7 +297,7 @@ namespace UMappe.ViewModels
                     (nameof (Account), this.Account)
                     };
 
-                    await Device.InvokeOnMainThreadAsync(() => NavigationService.NavigateToAccountImporterCreationVerificationPage(navigationParameters));
+                    await Device.InvokeOnMainThreadAsync(() => NavigationService.NavigateToSignPasswordPage(navigationParameters));
                 }
                 else
                 {

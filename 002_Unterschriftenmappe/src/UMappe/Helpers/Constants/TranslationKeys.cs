@@ -7,6 +7,8 @@ namespace UMappe.Helpers.Constants
     /// </summary>
     public static class TranslationKeys
     {
+        public const string BuyLicensePageNeutralApp_HeaderString = "BuyLicensePageHeaderNeutral";
+        public const string BuyLicensePageFkA_HeaderString = "BuyLicensePageHeader";
         public const string BuyLicensePage_HeaderAdditionalInformation = "BuyLicensePage_HeaderAdditionalInformation";
         public const string BuyLicensePageFooter_AppStoreBulletOne = "BuyLicensePageFooterIOSBulletOne";
         public const string BuyLicensePageFooter_AppStoreBulletTwo = "BuyLicensePageFooterIOSBulletTwo";

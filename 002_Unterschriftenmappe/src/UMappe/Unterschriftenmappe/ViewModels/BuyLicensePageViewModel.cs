@@ -7,7 +7,6 @@ using UMappe.Configuration;
 using UMappe.Entities;
 using UMappe.Helpers;
 using UMappe.Helpers.Constants;
-using UMappe.Pages;
 using UMappe.Services.DialogService;
 using UMappe.Services.InAppPurchase;
 using UMappe.Services.Localization;

@@ -1,6 +1,5 @@
 using UMappe.Extensions;
 using UMappe.UI.Controls;
-using UMappe.Views.Messages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

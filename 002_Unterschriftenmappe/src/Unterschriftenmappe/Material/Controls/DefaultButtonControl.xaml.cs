@@ -1,9 +1,6 @@
 using System;
-using UMappe.Abstractions;
 using UMappe.Configuration;
 using UMappe.Helpers;
-using UMappe.UI.Pages;
-using UMappe.Utils;
 using Prism;
 using Prism.Ioc;
 using Xamarin.Forms;

@@ -23,7 +23,7 @@ using DialogParameters = Prism.Services.Dialogs.DialogParameters;
 
 namespace UMappe.ViewModels
 {
-    public class OrderDetailsPageViewModel : BaseViewModel, IAutoInitialize, IAbracadabra
+    public class OrderDetailsPageViewModel : BaseViewModel, IAutoInitialize
     {
         private readonly IBankOrdersManager _bankOrdersManager;
         private readonly ILanguageUpdater _languageUpdater;

@@ -20,5 +20,13 @@ namespace UMappe.Views
                 AccountsPageViewModel.ScrollToLastSelectedItem = ScrollToLastSelectedItem;
             }
         }
+
+        /// <summary>
+        /// Called by the view model after it has restored the selection of the orders (after a refresh): the list keeps
+        /// its scroll position, so the order selected last stays where the user left it.
+        /// </summary>
+        private void ScrollToLastSelectedItem()
+        {
+        }
     }
 }

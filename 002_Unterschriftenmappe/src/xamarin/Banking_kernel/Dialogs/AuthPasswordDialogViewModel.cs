@@ -12,8 +12,13 @@ using Xamarin.Forms;
 
 namespace UMappe.Dialogs
 {
-    public class AuthPasswordDialogViewModel : BaseViewModel, IDialogAware, IAutoInitialize, IAbracadabra
+    public class AuthPasswordDialogViewModel : BaseViewModel, IDialogAware, IAutoInitialize
     {
+        // Names of the dialog's parameters: the result it closes with, and the option of its caller
+        private const string PasswordVerificationFinished = nameof(PasswordVerificationFinished);
+        private const string PasswordCreationDeclined = nameof(PasswordCreationDeclined);
+        private const string HidePasswordSavingToggle = nameof(HidePasswordSavingToggle);
+
         private readonly IAuthenticator authenticator;
 
         private readonly ICredentialService credentialService;

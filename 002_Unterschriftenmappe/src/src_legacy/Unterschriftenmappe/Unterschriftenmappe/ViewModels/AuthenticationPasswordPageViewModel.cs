@@ -7,7 +7,6 @@ using UMappe.Services.DialogService;
 using UMappe.Services.Localization;
 using UMappe.Services.Security;
 using UMappe.Services.Security.Authentication;
-using UMappe.ViewModels.Base;
 using UMappe.Views;
 using Xamarin.Forms;
 

@@ -11,7 +11,6 @@ using UMappe.Models;
 using Xamarin.Essentials;
 using UMappe.Resources;
 using UMappe.Extensions;
-using UMappe.Services.Text;
 using UMappe.Services.FKP;
 using UMappe.Services.FKP.Models;
 using UMappe.Resx;

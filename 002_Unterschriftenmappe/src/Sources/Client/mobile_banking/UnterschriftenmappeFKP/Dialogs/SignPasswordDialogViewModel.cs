@@ -30,7 +30,7 @@ using IDialogService = UMappe.Services.DialogService.IDialogService;
 
 namespace UMappe.Dialogs
 {
-    public class SignPasswordDialogViewModel : BaseViewModel, IDialogAware, IAutoInitialize, IAbracadabra
+    public class SignPasswordDialogViewModel : BaseViewModel, IDialogAware, IAutoInitialize
     {
         private readonly IAuthenticator _Authenticator;
         private readonly IEbicsTransactionManager _EbicsTransactionManager;

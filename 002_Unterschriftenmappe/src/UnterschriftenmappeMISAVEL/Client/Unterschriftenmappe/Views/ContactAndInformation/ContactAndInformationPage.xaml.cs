@@ -1,4 +1,3 @@
-using UMappe.Controls;
 using UMappe.UI.Controls;
 using Xamarin.Forms;
 

@@ -1,13 +1,7 @@
 using Prism.Navigation;
-using UMappe.Components.Popups;
 using UMappe.Extensions;
-using UMappe.Services.Banking.EBICS.PINTAN;
 using UMappe.Services.FKP.Models;
-using UMappe.Services.Secure;
 using UMappe.UI.Controls;
-using UMappe.Views.BankAccounts;
-using UMappe.Views.BankAccounts.AccountCreator.EBICS;
-using UMappe.Views.BankAccounts.AccountCreator.FinTS;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -24,7 +24,7 @@ using DialogParameters = Prism.Services.Dialogs.DialogParameters;
 
 namespace UMappe.ViewModels.AccountCreator
 {
-    public class AccountCreatorDetailsPageViewModel : BaseViewModel, IAutoInitialize, IAbracadabra
+    public class AccountCreatorDetailsPageViewModel : BaseViewModel, IAutoInitialize
     {
         #region -- Private properties --
         private readonly IAccountProvider accountProvider;
@@ -184,6 +184,7 @@ namespace UMappe.ViewModels.AccountCreator
         /// <summary>
         /// Property containing the MemberId.
         /// </summary>
+        [AutoInitialize(nameof(MemberId))]
         public string MemberId
         {
             get => memberId;

@@ -1,0 +1,10 @@
+namespace UMappe.Services.BadgeService
+{
+    /// <summary>
+    /// Badge of the app icon (iOS): cleared once the orders have been fetched.
+    /// </summary>
+    public interface IBadgeService
+    {
+        void ClearBadge();
+    }
+}
