@@ -1,3 +1,4 @@
+using SQLite;
 using UMappe.IO;
 using UMappe.Persistence.ContextMgmt;
 using UMappe.Persistence.ContextMgmt.SQLite;

@@ -136,6 +136,7 @@ namespace UMappe.Droid
 
         private static void FirstChanceExceptionHandling(object sender, FirstChanceExceptionEventArgs e)
         {
+            sender = sender ?? AppDomain.CurrentDomain; // .NET raises it without a sender (Mono passes the AppDomain)
             List<ITraceListener> traceListeners = new List<ITraceListener>()
             {
                 new DebugTraceListener(),

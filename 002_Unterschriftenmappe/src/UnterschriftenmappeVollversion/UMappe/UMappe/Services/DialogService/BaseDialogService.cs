@@ -67,43 +67,27 @@ namespace UMappe.Services.DialogService
 
 		static DialogResult GetDialogResult(IDialogResult langdialog)
 		{
-			DialogResult result;
-			bool closed, error;
-
+			// The dialogs close with "Accepted", "success" or "PasswordVerificationFinished" (true: accepted, false: not accepted),
+			// "PasswordValid" false (not accepted), "error", or a parameter of their own when they are cancelled.
 			if (langdialog?.Parameters == null)
 			{
-				result = DialogResult.CANCELED;
+				return DialogResult.CANCELED;
 			}
-			else
+
+			if (langdialog.Parameters.TryGetValue("error", out bool error) && error)
 			{
-				if (!langdialog.Parameters.TryGetValue("error", out error))
-				{
-					error = false;
-				}
-
-				if (!langdialog.Parameters.TryGetValue("close", out closed))
-				{
-					closed = false;
-				}
-
-				if (!error)
-				{
-					if (!closed)
-					{
-						result = DialogResult.CANCELED;
-					}
-					else
-					{
-						result = DialogResult.ERROR;
-					}
-				}
-				else
-				{
-					result = DialogResult.ACCEPTED;
-				}
-
+				return DialogResult.ERROR;
 			}
-			return result;
+
+			foreach (var key in new[] { "Accepted", "success", "PasswordVerificationFinished", "PasswordValid" })
+			{
+				if (langdialog.Parameters.TryGetValue(key, out bool accepted))
+				{
+					return accepted ? DialogResult.ACCEPTED : DialogResult.NOT_ACCEPTED;
+				}
+			}
+
+			return DialogResult.CANCELED;
 		}
 
 		public async Task<bool> DisplayAlertAsync(string title, string message, string acceptButton, string cancelButton)
