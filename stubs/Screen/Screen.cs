@@ -136,12 +136,14 @@ namespace PhoneScreen
             }
         }
 
-        /// <summary>The number shown before the first control whose line contains the text (0: none).</summary>
+        /// <summary>The number of the first control whose line contains the text, or else of the first control below the
+        /// first line that contains it, as a label names the entry under it (0: none).</summary>
         public int NumberOf(string text)
         {
             Render(false);
             Line line = _lines.FirstOrDefault(l => l.Number > 0 && l.Text.Contains(text));
-            return line.Number;
+            int label = _lines.FindIndex(l => l.Text.Contains(text));
+            return line.Number > 0 || label < 0 ? line.Number : _lines.Skip(label).FirstOrDefault(l => l.Number > 0).Number;
         }
 
         /// <summary>What the phone shows now, as text; the numbers are those the next command refers to.</summary>

@@ -72,13 +72,10 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        /// <summary>The calling thread (the activity's) becomes the app's main thread.</summary>
+        /// <summary>The calling thread (the activity's) becomes the app's main thread, with the main loop's synchronization context.</summary>
         public static void Init(global::Android.Content.Context activity, Bundle bundle)
         {
-            if (!MainLoop.IsMainThread)
-            {
-                MainLoop.Attach();
-            }
+            MainLoop.Attach();
         }
     }
 }
