@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
+using Android.Content;
 using PhoneScreen;
 using UMappe.Droid;
 
@@ -48,6 +49,18 @@ namespace Example
             }
 
             var activity = new MainActivity();
+            string link = Environment.GetEnvironmentVariable("PHONE_START_LINK");
+            if (!string.IsNullOrEmpty(link))
+            {
+                // another app opens this one with a link (the old signature app: umappemigration://...?accounts=..&salt=..):
+                // the intent carries the link and its query parameters as extras
+                activity.Intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(link));
+                foreach (string parameter in new Uri(link).Query.TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] pair = parameter.Split('=', 2);
+                    activity.Intent.PutExtra(Uri.UnescapeDataString(pair[0]), Uri.UnescapeDataString(pair.Length > 1 ? pair[1] : ""));
+                }
+            }
             activity.PerformCreate(null);
             activity.PerformStart();
             activity.PerformResume();

@@ -60,7 +60,7 @@ namespace PhoneScreen
             _output.Write(Render());
             _output.WriteLine(Help);
             string line;
-            while ((line = _input.ReadLine()) != null)
+            while ((line = ReadLine()) != null)
             {
                 if (line.Trim().Length > 0 && !Execute(line))
                 {
@@ -72,6 +72,24 @@ namespace PhoneScreen
                 }
                 _output.Write(Render());
             }
+        }
+
+        /// <summary>Waits for the next line of input while the app goes on running (its timers, e.g. the automatic logout).</summary>
+        private string ReadLine()
+        {
+            var read = System.Threading.Tasks.Task.Run(() => _input.ReadLine());
+            while (!read.IsCompleted)
+            {
+                try
+                {
+                    MainLoop.RunUntil(() => read.IsCompleted, TimeSpan.FromMinutes(1));
+                }
+                catch (Exception e)
+                {
+                    Crash(e);
+                }
+            }
+            return read.Result;
         }
 
         /// <summary>Runs one command and waits until the app settles; false for "quit".</summary>
@@ -392,6 +410,16 @@ namespace PhoneScreen
                     }
                     return;
             }
+            if (element.GetType().GetProperty("FileName")?.GetValue(element) is string video && video.Length > 0)
+            {
+                // a video player (device view) shows the file it plays
+                AddText(depth, "video " + video);
+            }
+            if (element.GetType().GetProperty("BarcodeValue")?.GetValue(element) is string barcode && barcode.Length > 0)
+            {
+                // a barcode image is shown as the text a scanner reads from it
+                AddText(depth, "qr code " + barcode);
+            }
             if (_tappableDepth > 0 && element.LogicalChildren.Count == 0 && element.GetType().GetProperties().FirstOrDefault(p => p.Name == "Source" && typeof(ImageSource).IsAssignableFrom(p.PropertyType))?.GetValue(element) is ImageSource source)
             {
                 // an image (Image, or an icon control) is shown only where it can be tapped
@@ -468,9 +496,30 @@ namespace PhoneScreen
             }
         }
 
+        /// <summary>
+        /// Views are not laid out, but a slide goes as far as the slid view and its parts are wide (a slider's thumb against its
+        /// track): a view without a size gets the width it requests, else the width of its parent.
+        /// </summary>
+        private static void GiveSize(Element element, double width)
+        {
+            if (element is VisualElement visual)
+            {
+                if (visual.Width <= 0)
+                {
+                    visual.Layout(new Rectangle(0, 0, visual.WidthRequest > 0 ? visual.WidthRequest : width, visual.HeightRequest > 0 ? visual.HeightRequest : 50));
+                }
+                width = visual.Width;
+            }
+            foreach (Element child in element.LogicalChildren)
+            {
+                GiveSize(child, width);
+            }
+        }
+
         private static void SlideOver(View view, List<PanGestureRecognizer> pans, List<SwipeGestureRecognizer> swipes, SwipeDirection direction)
         {
-            double distance = (view.Width > 0 ? view.Width : Application.Current?.MainPage?.Width ?? 400) * (direction == SwipeDirection.Left ? -1 : 1);
+            GiveSize(view, view.Width > 0 ? view.Width : Application.Current?.MainPage?.Width ?? 400);
+            double distance = view.Width * (direction == SwipeDirection.Left ? -1 : 1);
             foreach (PanGestureRecognizer pan in pans)
             {
                 pan.SendPan(view, GestureStatus.Started, 0, 0);

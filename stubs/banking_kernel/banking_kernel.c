@@ -5,7 +5,8 @@
  * callbacks, with the task's taskId and a StatusDto (statusCode 6 = success, 5 = error):
  *   TaskEbicsDownload  -> "EbicsTaskResult", resultDtos [EbicsDto] whose orderData.dataBase64 is the base64 of the file
  *                         $BANKING_KERNEL_BANK_DIR/<orderType>.xml
- *   TaskEbicsUpload    -> "DataBaseTaskResult"; the decoded order data is written to $BANKING_KERNEL_BANK_DIR/<orderType>_<taskId>.dat
+ *   TaskEbicsUpload    -> "DataBaseTaskResult"; the decoded order data is written to $BANKING_KERNEL_BANK_DIR/<orderType>_<taskId>.dat;
+ *                         a signature (HVE) or cancellation (HVS) takes the order with that DataDigest off HVZ.xml
  *   TaskEbicsSignOrder -> "OrderSignatureTaskResult", resultDtos [EbicsOrderSignatureDto]. The stand-in holds no user keys: the
  *                         "signature" is the base64 of SHA-256 over the given order data, not an RSA signature.
  * A task it cannot serve gets HandleErrors (CFConnectorErrors, errorFreeText "[EBICS_...] ...") and a result with statusCode 5.
@@ -246,6 +247,33 @@ static unsigned char *read_file(const char *path, size_t *n)
     return d;
 }
 
+/* A signature (HVE) or cancellation (HVS) of an order waiting for signatures ends it at this bank: the order whose DataDigest
+ * is the uploaded digest leaves $BANKING_KERNEL_BANK_DIR/HVZ.xml. */
+static void drop_order(const char *bank, const char *digest)
+{
+    char path[4096], needle[1024];
+    size_t n = 0;
+    snprintf(path, sizeof path, "%s/HVZ.xml", bank);
+    snprintf(needle, sizeof needle, ">%s</DataDigest>", digest);
+    char *xml = (char *)read_file(path, &n), *hit, *start = NULL, *end, *p;
+    if (!xml || !(xml = realloc(xml, n + 1))) { free(xml); return; }
+    xml[n] = 0;
+    if ((hit = strstr(xml, needle)) && (end = strstr(hit, "</OrderDetails>")))
+    {
+        for (p = xml; (p = strstr(p, "<OrderDetails>")) && p < hit; p++) start = p;
+        if (start)
+        {
+            end += strlen("</OrderDetails>");
+            while (start > xml && (start[-1] == ' ' || start[-1] == '\t')) start--;
+            if (*end == '\n') end++;
+            memmove(start, end, strlen(end) + 1);
+            FILE *f = fopen(path, "wb");
+            if (f) { fputs(xml, f); fclose(f); }
+        }
+    }
+    free(xml);
+}
+
 /* ---- answering a task ---- */
 
 static void answer(Connector *c, const char *resultClass, const char *taskId, int ok, const char *error, const char *resultDtos)
@@ -338,6 +366,7 @@ static void run_task(Connector *c, const char *task)
         else if (!(f = fopen(path, "wb")) || fwrite(bytes, 1, n, f) != n)
             snprintf(error, sizeof error, "[EBICS_PROCESSING_ERROR] %s order data could not be stored at the bank", orderType);
         if (f) fclose(f);
+        if (!error[0] && (strcmp(orderType, "HVE") == 0 || strcmp(orderType, "HVS") == 0)) drop_order(bank, data);
     }
 
     answer(c, resultClass, taskId ? taskId : "", error[0] == 0, error, dtos.s);

@@ -69,8 +69,9 @@ namespace Unterschriftenmappe.Tests.Support
         /// <summary>Waits (pumping the app) until the screen shows the text.</summary>
         public string WaitFor(string text, int seconds = 30)
         {
-            MainLoop.RunUntil(() => Screen.Render().Contains(text), TimeSpan.FromSeconds(seconds));
-            string shown = Screen.Render();
+            // the screen that showed it (what the app posted or opened is shown once)
+            string shown = "";
+            MainLoop.RunUntil(() => (shown = Screen.Render()).Contains(text), TimeSpan.FromSeconds(seconds));
             Assert.True(shown.Contains(text), "not shown: " + text + "\n" + shown);
             return shown;
         }

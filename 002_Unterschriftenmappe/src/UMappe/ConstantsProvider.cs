@@ -6,7 +6,8 @@ namespace UMappe
     /// </summary>
     public static class ConstantsProvider
     {
-        public const string SupportedEbicsVersion = "H004";
+        // HEV answers the version numbers of the protocols a bank speaks (EBICS 2.5 = H004 is "02.50")
+        public const string SupportedEbicsVersion = "02.50";
 
         public const string PlaceholderAuthenticationKeyVersion = "{AuthenticationKeyVersion}";
         public const string PlaceholderEncryptionKeyVersion = "{EncryptionKeyVersion}";

@@ -265,14 +265,15 @@ namespace Xamarin.Forms
             }
             slot.Values[layer] = value;
             slot.Mask |= 1 << layer;
+            // as Xamarin.Forms does: the binding's source gets the value before the property's changed handlers run
+            if ((flags & SetFlags.FromBinding) == 0 && visible && slot.Expression != null && slot.Expression.Layer == layer)
+            {
+                slot.Expression.TargetChanged();
+            }
             if (changed)
             {
                 OnPropertyChanged(property.PropertyName);
                 property.PropertyChanged?.Invoke(this, old, value);
-            }
-            if ((flags & SetFlags.FromBinding) == 0 && visible && slot.Expression != null && slot.Expression.Layer == layer)
-            {
-                slot.Expression.TargetChanged();
             }
         }
 

@@ -105,6 +105,7 @@ namespace UMappe.ViewModels
                       base.RaisePropertyChanged(n[2973]);
                       base.RaisePropertyChanged(n[2974]);
                       base.RaisePropertyChanged(n[2975]);
+                      base.RaisePropertyChanged(nameof(MigrationMode));
                   });
             }
         }

@@ -110,7 +110,7 @@ namespace UMappe.ViewModels
                 _signPassword = value;
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    RaisePropertyChanged(nameof(PasswordStrengthAccepted));
+                    RaisePropertyChanged(nameof(SignPassword));
                     ((DelegateCommand)ContinuePressedCommand).RaiseCanExecuteChanged();
                 });
             }
@@ -140,7 +140,7 @@ namespace UMappe.ViewModels
             set
             {
                 _passwordStrengthAccepted = value;
-                Device.BeginInvokeOnMainThread(() => RaisePropertyChanged(nameof(SignPassword)));
+                Device.BeginInvokeOnMainThread(() => RaisePropertyChanged(nameof(PasswordStrengthAccepted)));
             }
         }
 

@@ -354,10 +354,10 @@ namespace UMappe.ViewModels
       switch (languageIndex)
       {
         case 0:
-          _localizationResourceManager.SetCultureInfo(System.Globalization.CultureInfo.GetCultureInfo("de-DE"));
+          _localizationResourceManager.SetCultureInfo(System.Globalization.CultureInfo.GetCultureInfo("en"));
           break;
         case 1:
-          _localizationResourceManager.SetCultureInfo(System.Globalization.CultureInfo.GetCultureInfo("en"));
+          _localizationResourceManager.SetCultureInfo(System.Globalization.CultureInfo.GetCultureInfo("de-DE"));
           break;
         default:
           _localizationResourceManager.SetCultureInfo(System.Globalization.CultureInfo.GetCultureInfo("de-DE"));

@@ -65,7 +65,8 @@ namespace UMappe.ViewModels
 
 	    private void ChangeAutomaticLogoutSliderValue(object value)
         {
-            Task.Run(() => ChangeAutomaticLogoutSliderValue(value as string));
+            // the list's TapCommand hands over its tap event, which carries the tapped text
+            Task.Run(() => ChangeAutomaticLogoutSliderValue(((value as Syncfusion.ListView.XForms.ItemTappedEventArgs)?.ItemData ?? value) as string));
 	    }
     }
 }

@@ -43,6 +43,11 @@ namespace UMappe.ViewModels
         /// </summary>
         private async Task ShowPage(object parameter)
         {
+            if (parameter is Syncfusion.ListView.XForms.ItemTappedEventArgs tapped)
+            {
+                parameter = tapped.ItemData;
+            }
+
             if (!(parameter is AccountEntity account))
             {
                 return;

@@ -6,6 +6,7 @@ using  Prism.Commands;
 using Prism.Navigation;
 
 using UMappe.Navigation;
+using UMappe.Services.DialogService;
 using UMappe.Services.Localization;
 
 #endregion
@@ -49,6 +50,12 @@ namespace UMappe.ViewModels
         public ICommand ImprintButtonCommand =>
             _imprintButtonCommand ?? (_imprintButtonCommand = new DelegateCommand(() => NavigationService.NavigateToImprintPage()));
 
+        /// <summary>
+        /// Öffnet den Dialog zur Bewertung der App
+        /// </summary>
+        public ICommand RateAppButtonCommand =>
+            _rateAppButtonCommand ?? (_rateAppButtonCommand = new DelegateCommand(() => _dialogService.ShowDialog(nameof(Dialogs.AppRatingDialog))));
+
         #endregion
 
         #region Constructor
@@ -58,9 +65,10 @@ namespace UMappe.ViewModels
         /// </summary>
         /// <param name="navigationService">NavigationService</param>
         /// <param name="languageUpdater">LanguageUpdater</param>
-        public ContactAndInformationPageViewModel(INavigationService navigationService, ILanguageUpdater languageUpdater)
+        public ContactAndInformationPageViewModel(INavigationService navigationService, ILanguageUpdater languageUpdater, IDialogService dialogService)
             : base(navigationService, languageUpdater)
         {
+            _dialogService = dialogService;
         }
 
         #endregion
@@ -72,6 +80,8 @@ namespace UMappe.ViewModels
         private ICommand _licenseButtonCommand;
         private ICommand _versionHistoryButtonCommand;
         private ICommand _imprintButtonCommand;
+        private ICommand _rateAppButtonCommand;
+        private readonly IDialogService _dialogService;
 
         #endregion
     }

@@ -49,8 +49,8 @@ namespace UMappe.ViewModels
                 if (string.IsNullOrEmpty(authenticationPassword))
                 {
                     await _dialogService.ShowDialog(
-                        "CurrentAuthenticationPasswordPopupMessage",
-                        new DialogParameters() { { "ShowCurrentPassword", false } });
+                        "AuthPasswordDialog",
+                        new DialogParameters() { { "HidePasswordSavingToggle", false } });
                 }
 
                 authenticationPassword = _authenticationPassword();
@@ -58,12 +58,11 @@ namespace UMappe.ViewModels
                 if (!string.IsNullOrEmpty(authenticationPassword))
                 {
                     var showPasswordsDialogResult = await _dialogService.ShowDialog(
-                        "PasswordPopupMessage",
+                        "SignPasswordDialog",
                         new DialogParameters() {
-                            { "SignaturePassword", string.Empty},
-                            { "AuthenticationPassword", null},
-                            { "ShowCurrentPasswords", false},
-                            {"IsExportDialog", true }
+                            { "UserID", string.Empty},
+                            { "IsSign", true},
+                            { "IsOnlyQuerySignPassword", true}
                             }
                         );
 

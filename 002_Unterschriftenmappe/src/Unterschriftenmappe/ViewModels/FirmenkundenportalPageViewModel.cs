@@ -5,6 +5,7 @@ using Prism.Navigation;
 using UMappe.Entities;
 using UMappe.Helpers;
 using UMappe.Persistence.Repositories;
+using UMappe.Resources.Languages;
 using UMappe.Services.Channel;
 using UMappe.Services.DialogService;
 using UMappe.Services.FKP;
@@ -150,7 +151,7 @@ namespace UMappe.ViewModels
 
 			if (!_credentialService.DoCredentialExist("CompanyAccessAccountCredentials"))
 			{
-				var resultCallBack = await _dialogService.ShowDialog("UseBiiiPMetheodsPage", new Prism.Services.Dialogs.DialogParameters { { "IsAuthentificationRequired", true } });
+				var resultCallBack = await _dialogService.ShowDialog(descripLanguageString.PleaseLogin, new Prism.Services.Dialogs.DialogParameters { { "IsAuthentificationRequired", true } });
 				if (resultCallBack == DialogResult.NOT_ACCEPTED)
 				{
 					await _dialogService.DisplayAlertAsync(
@@ -166,7 +167,7 @@ namespace UMappe.ViewModels
 				}
 			}
 
-			var authenticationResult = await _dialogService.ShowDialog("");
+			var authenticationResult = await _dialogService.ShowDialog(descripLanguageString.PleaseLogin);
 			if (authenticationResult == DialogResult.ACCEPTED)
 			{
 				return true;

@@ -106,7 +106,7 @@ public class MenuPageViewModel : BaseViewModel
         var isCurrentLanguage = BurgerMenuItems?.Any(x => string.CompareOrdinal(x.Description, _languageTable[nameof(SelectedItem)]) == 0) == true;
         if (isCurrentLanguage) return;
 
-        _burgerMenuItems =
+        BurgerMenuItems =
         [
             new BurgerMenuItem
             {

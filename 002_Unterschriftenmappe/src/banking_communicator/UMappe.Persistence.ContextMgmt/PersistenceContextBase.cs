@@ -213,8 +213,10 @@ namespace UMappe.Persistence.ContextMgmt
             CurrentConnection.CreateTable<BankCodeEntity>();
             CurrentConnection.CreateTable<BankOrderEntity>();
             CurrentConnection.CreateTable<PushNotificationItemEntity>();
+            // sqlite-net answers "Migrated" for every table that exists already: migrated is a table that got new columns
+            int accountColumns = CurrentConnection.GetTableInfo(typeof(AccountEntity).Name).Count;
             var result = CurrentConnection.CreateTable<AccountEntity>();
-            bool tableMigrated = result == CreateTableResult.Migrated;
+            bool tableMigrated = result == CreateTableResult.Migrated && CurrentConnection.GetTableInfo(typeof(AccountEntity).Name).Count != accountColumns;
 
             if(!tableMigrated)
             {

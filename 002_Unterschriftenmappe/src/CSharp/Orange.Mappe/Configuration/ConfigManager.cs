@@ -54,7 +54,7 @@ namespace UMappe.Configuration
         public string AppIdentifier => appInfos.Identifier;
 
         // LocalDevelopment: alle Server kommen von stubs/Servers auf diesem Rechner (UMAPPE_SERVER_URL)
-        private static string LocalServerUrl => (System.Environment.GetEnvironmentVariable("UMAPPE_SERVER_URL") ?? "http://127.0.0.1:5080").TrimEnd('/') + "/";
+        internal static string LocalServerUrl => (System.Environment.GetEnvironmentVariable("UMAPPE_SERVER_URL") ?? "http://127.0.0.1:5080").TrimEnd('/') + "/";
 
         public bool IsNeutralVersion => AppIdentifier.Contains("Velroveldigitalesmappe");
 

@@ -28,6 +28,6 @@ namespace UMappe.Services.FKP.Models
             return result;
         }
 
-        private static readonly JsonSerializer serializer = new JsonSerializer();
+        private static readonly JsonSerializer serializer = new JsonSerializer { DateParseHandling = DateParseHandling.None };
     }
 }

@@ -12,6 +12,8 @@ namespace UMappe.Services.Provider
                 return "E";
             if (keyType == KeyType.PrivateUserEncryptionKey)
                 return "V";
+            if (keyType == KeyType.PrivateUserAuthenticationKey)
+                return "A";
 
             return string.Empty;
         }

@@ -742,7 +742,7 @@ namespace UMappe.Services.AccountImporter
                 }
 
                 var signatureKey = account.GetKey(KeyType.PrivateUserSignatureKey);
-                if (signatureKey != null && !string.IsNullOrEmpty(signatureKey.Version) && signatureKey.Version != Constants.A004)
+                if (signatureKey != null && !string.IsNullOrEmpty(signatureKey.Version) && signatureKey.Version == Constants.A004)
                 {
                     failureCodes.Add(AccountImporterFailureCode.A004NotSupported);
                 }

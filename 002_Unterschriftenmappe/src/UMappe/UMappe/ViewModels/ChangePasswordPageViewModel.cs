@@ -175,6 +175,7 @@ namespace UMappe.ViewModels
             }
             else
             {
+                _credentialService.AppPassword = NewKey;
                 await _dialogService.DisplayAlertAsync(_languageUpdater[LocalizationResourceNames.Done],
                     _languageUpdater[LocalizationResourceNames.PasswordChanged],
                     _languageUpdater[LocalizationResourceNames.OK]);

@@ -104,8 +104,8 @@ namespace UMappe.ViewModels
         }
         private void UpdateLicense()
         {
-            if (zugelassenerZertifikatsherausgeber == null)
-                zugelassenerZertifikatsherausgeber = new License();
+            // the store has just written the expiry date into the stored licence
+            zugelassenerZertifikatsherausgeber = Settings.License ?? new License();
 
             //set the user's license type upon successful purchase.
             zugelassenerZertifikatsherausgeber.Type = LicenseType.Premium;

@@ -477,7 +477,7 @@ namespace UMappe.ViewModels
 
         private async Task<INavigationResult> NavigateToOrdersPageAfterSigningAsync()
         {
-            return await NavigationService.GoBackAsync(("OrderSigned", true));
+            return await NavigationService.GoBackAsync(("Refresh", true));
         }
 
         private void NavigateToLoginPage()
@@ -487,7 +487,7 @@ namespace UMappe.ViewModels
 
         private async Task<INavigationResult> NavigateToOrdersPageAsync()
         {
-            return await NavigationService.GoBackAsync(("OrderMarked", true));
+            return await NavigationService.GoBackAsync(("Refresh", true));
         }
     }
 }

@@ -47,10 +47,8 @@ namespace UMappe.Helpers
     {
       get
       {
-        var environment = Prism.PrismApplicationBase.Current.Container.Resolve(typeof(IConfigManager)) as IConfigManager;
-        return environment?.Environment != PlatformSpecific.Configuration.SupportedEnvironments.LocalDevelopment
-          ? Preferences.Get(nameof(UsePushMessages), false)
-          : false;
+        // LocalDevelopment talks to the stand-in servers on this machine (stubs/Servers): push and analytics go there too
+        return Preferences.Get(nameof(UsePushMessages), false);
       }
       set
       {
@@ -413,10 +411,8 @@ namespace UMappe.Helpers
     {
       get
       {
-        var environment = Prism.PrismApplicationBase.Current.Container.Resolve(typeof(IConfigManager)) as IConfigManager;
-        return environment?.Environment != PlatformSpecific.Configuration.SupportedEnvironments.LocalDevelopment
-          ? Preferences.Get(nameof(IsImproveAppEnabled), false)
-          : false;
+        // LocalDevelopment talks to the stand-in servers on this machine (stubs/Servers): push and analytics go there too
+        return Preferences.Get(nameof(IsImproveAppEnabled), false);
       }
       set => Preferences.Set(nameof(IsImproveAppEnabled), value);
     }

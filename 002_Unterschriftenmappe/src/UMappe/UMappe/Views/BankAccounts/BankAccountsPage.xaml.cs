@@ -13,6 +13,8 @@ namespace UMappe.Views
         public BankAccountsPage()
         {
             InitializeComponent();
+            // the account cell of the list (compiled template in BankAccountsPage.xaml.cs)
+            BankAccountsListView.ItemTemplate = new DataTemplate(() => new AccountCellTemplate().CreateCell());
         }
 
         protected override void OnAppearing()

@@ -49,6 +49,7 @@ namespace UMappe.Helpers
                 if (Application.Current is App app) app.Logout();
                 return;
             }
+            stopPolling = false; // stopped on sleep: back in the foreground the timer logs out again
             ResetTimer();
         }
     }

@@ -45,7 +45,7 @@ namespace UMappe.ViewModels
 
         public bool SaveAuthPassword
         {
-            get => _credentialService.DoCredentialExist(nameof(SaveAuthPassword));
+            get => _credentialService.DoCredentialExist(ICredentialService.CREDENTIAL_HEADER_AUTHENTICATION);
             set => Task.Run(async () => { await SaveAuthPasswordAsync(value); });
         }
 
@@ -83,7 +83,7 @@ namespace UMappe.ViewModels
 
         private async Task SaveAuthPasswordAsync(bool doSave)
         {
-            if (doSave && _credentialService.DoCredentialExist(nameof(SaveAuthPassword)))
+            if (doSave && _credentialService.DoCredentialExist(ICredentialService.CREDENTIAL_HEADER_AUTHENTICATION))
                 return;
 
             if (doSave)
@@ -102,7 +102,7 @@ namespace UMappe.ViewModels
             }
             else
             {
-                _credentialService.DeleteCredential(nameof(SaveAuthPassword));
+                _credentialService.DeleteCredential(ICredentialService.CREDENTIAL_HEADER_AUTHENTICATION);
                 AuthPassword = string.Empty;
             }
 

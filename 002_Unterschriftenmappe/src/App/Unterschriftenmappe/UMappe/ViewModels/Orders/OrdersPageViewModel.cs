@@ -104,7 +104,7 @@ namespace UMappe.ViewModels.Orders
             {
                 if (value == _signingControlMode) return;
                 _signingControlMode = value;
-                Device.BeginInvokeOnMainThread(() => { RaisePropertyChanged("SigningControlModeLocalized"); });
+                Device.BeginInvokeOnMainThread(() => { RaisePropertyChanged(nameof(SigningControlMode)); });
             }
         }
         
@@ -144,7 +144,7 @@ namespace UMappe.ViewModels.Orders
                 this.ToggleFilterIcon();
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    RaisePropertyChanged("ShowFilterOptionsLocalized");
+                    RaisePropertyChanged(nameof(ShowFilterOptions));
                 });
             }
         }
@@ -155,7 +155,7 @@ namespace UMappe.ViewModels.Orders
             set
             {
                 _filterIcon = value;
-                Device.BeginInvokeOnMainThread(() => { RaisePropertyChanged("FilterIconLocalized"); });
+                Device.BeginInvokeOnMainThread(() => { RaisePropertyChanged(nameof(FilterIcon)); });
             }
         }
         
@@ -166,7 +166,7 @@ namespace UMappe.ViewModels.Orders
             {
                 if (value == _filterMarkedOrders) return;
                 _filterMarkedOrders = value;
-                Device.BeginInvokeOnMainThread(() => { RaisePropertyChanged("FilterMarkedOrdersLocalized"); });
+                Device.BeginInvokeOnMainThread(() => { RaisePropertyChanged(nameof(FilterMarkedOrders)); });
                 ApplySigningControlModeOfSelection();
                 _selectedOrdersBeforeCollectionChanged = null;
                 this.SigningControlMode = null;
@@ -188,7 +188,7 @@ namespace UMappe.ViewModels.Orders
 
                 _selectedOrigin = value;
 
-                Device.BeginInvokeOnMainThread(() => { RaisePropertyChanged("OriginLocalized"); });
+                Device.BeginInvokeOnMainThread(() => { RaisePropertyChanged(nameof(SelectedOrigin)); });
                 
                 Task.Run(OnRefreshExecuted);
             }
@@ -250,14 +250,14 @@ namespace UMappe.ViewModels.Orders
 
                 Task.Run(async () =>
                 {
-                    if (SigningControlMode == Markings.UTPaymentWithWarning)
+                    if (SigningControlMode?.ToUpper() == Markings.UTPaymentWithWarning)
                     {
                         if (!value.Value)
                             await SignEUOrdersAsync();
                         else
                             await SignUTOrdersAsync();
                     }
-                    else if (SigningControlMode == Markings.UTPayment)
+                    else if (SigningControlMode?.ToUpper() == Markings.UTPayment)
                     {
                         await SignUTOrdersAsync();
                     }
@@ -335,9 +335,10 @@ namespace UMappe.ViewModels.Orders
         public override void OnNavigatedTo(INavigationParameters parameters)
         {
             base.OnNavigatedTo(parameters);
+            bool firstVisitSinceSleep = Settings.FirstVisitSinceSleep;
             Task.Run(async () =>
             {
-                if (Settings.FirstVisitSinceSleep)
+                if (firstVisitSinceSleep)
                 {
                     await ConfirmBankKeysAsync();
                 }
@@ -363,7 +364,7 @@ namespace UMappe.ViewModels.Orders
 
         public void OnAppearing()
         {
-            Origins = new ObservableCollection<string> { _languageUpdater["Ebics"], _languageUpdater["Fkp"] };
+            Origins = new ObservableCollection<string> { _languageUpdater["Fkp"], _languageUpdater["Ebics"] };
             
             if (!FullInitializedAccountsAvailable)
             {
@@ -380,7 +381,7 @@ namespace UMappe.ViewModels.Orders
                 FilterMarkedOrders = Settings.FKPShowOnlyMarked;
                 Settings.FKPShowOnlyMarkedChanged = false;
             }
-            
+
             Settings.FirstVisitSinceSleep = false;
         }
         
@@ -437,7 +438,7 @@ namespace UMappe.ViewModels.Orders
                     var credentialsAvailable = ReloginRequired;
                     if (!credentialsAvailable)
                     {
-                        var passwordResult = await _dialogService.ShowDialog("PasswordDialog");
+                        var passwordResult = await _dialogService.ShowDialog("AuthPasswordDialog");
                         if (passwordResult != DialogResult.ACCEPTED)
                         {
                             await _dialogService.DisplayAlertAsync(_languageUpdater["Error"], _languageUpdater["WrongPassword"], _languageUpdater["Ok"]);
@@ -581,7 +582,7 @@ namespace UMappe.ViewModels.Orders
 
                 if (!ReloginRequired)
                 {
-                    var dialogResult = await _dialogService.ShowDialog("PasswordDialog");
+                    var dialogResult = await _dialogService.ShowDialog("AuthPasswordDialog");
                     if (dialogResult == DialogResult.NOT_ACCEPTED)
                     {
                         await _dialogService.DisplayAlertAsync(_languageUpdater["Error"], _languageUpdater["WrongPassword"], _languageUpdater["Cancel"]);
@@ -666,7 +667,7 @@ namespace UMappe.ViewModels.Orders
                 Orders.ForEach(SelectOrder);
             }
             
-            RaisePropertyChanged("SelectAllLocalized");
+            RaisePropertyChanged(nameof(SelectAllIcon));
             RaisePropertyChanged("AllOrdersSelected");
         }
 
@@ -759,12 +760,12 @@ namespace UMappe.ViewModels.Orders
 
                 var orders = SelectedOrders?.Cast<BankOrderEntity>().ToList();
                 var parameters = new DialogParameters();
-                parameters.Add("UserId", userId);
+                parameters.Add(UmappeDialogParameterNames.SIGNATURE_HOLDER_ID, userId);
                 parameters.Add("Message", null);
                 parameters.Add("Orders", orders);
-                parameters.Add("IsUTPayment", true);
+                parameters.Add(UmappeDialogParameterNames.IS_SIGNING_ORDER, true);
                 parameters.Add("IsRejection", false);
-                var result = await _dialogService.ShowDialog("SignDialog", parameters);
+                var result = await _dialogService.ShowDialog(UmappeDialogNames.KEY_PAGE, parameters);
 
                 if (result == DialogResult.ACCEPTED)
                 {
@@ -826,12 +827,12 @@ namespace UMappe.ViewModels.Orders
 
                 var orders = SelectedOrders?.Cast<BankOrderEntity>().ToList();
                 var parameters = new DialogParameters();
-                parameters.Add("UserId", userId);
+                parameters.Add(UmappeDialogParameterNames.SIGNATURE_HOLDER_ID, userId);
                 parameters.Add("Message", null);
                 parameters.Add("Orders", orders);
-                parameters.Add("IsUTPayment", false);
+                parameters.Add(UmappeDialogParameterNames.IS_SIGNING_ORDER, false);
                 parameters.Add("IsRejection", false);
-                var result = await _dialogService.ShowDialog("SignDialog", parameters);
+                var result = await _dialogService.ShowDialog(UmappeDialogNames.KEY_PAGE, parameters);
 
                 if (result == DialogResult.ACCEPTED)
                 {
@@ -921,7 +922,7 @@ namespace UMappe.ViewModels.Orders
 
         private void OnOriginsPropertyChanged()
         {
-            RaisePropertyChanged("OriginsLocalized");
+            RaisePropertyChanged(nameof(Origins));
         }
         
         private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs args)

@@ -67,7 +67,7 @@ namespace UMappe.Dialogs
             set { _UserID = value; Device.BeginInvokeOnMainThread(() => RaisePropertyChanged(nameof(UserID))); }
         }
 
-        [AutoInitializeAttribute("Order", true)]
+        [AutoInitializeAttribute("Order", false)]
         public BankOrderEntity Order
         {
             get { return _Order; }

@@ -65,7 +65,9 @@ namespace UMappe.ViewModels.AccountCreator
             NavigationService.NavigateToAccountCreatorDetailsPage(
                 (NavigationParameterKey.MemberId, UserId.Replace(" ", "").ToUpper()),
                 (NavigationParameterKey.BlzBic, BankCode),
-                (NavigationParameterKey.BankName, BankName));
+                (NavigationParameterKey.BankName, BankName),
+                // the access data of a new account are entered on the details page (editable as for the account's settings)
+                ("NavigatedFrom", "SettingsForAccountPage"));
         }
     }
 }

@@ -764,10 +764,9 @@ namespace UMappe.ViewModels.AccountCreator
                 {
                     DialogResult result = await dialogService.ShowDialog(ViewName.SignaturePasswordPage, new DialogParameters
                     {
-                        { "UserId", SelectedAccount.Context.UserId },
-                        { "LastUsedPassword", null },
-                        { "RequestOldPassword", false },
-                        { "AskNewPasswordAgain", true }
+                        { "UserID", SelectedAccount.Context.UserId },
+                        { "IsSign", true },
+                        { "IsOnlyQuerySignPassword", true }
                     });
 
                     if (result == DialogResult.ACCEPTED)
@@ -903,10 +902,9 @@ namespace UMappe.ViewModels.AccountCreator
                 {
                     DialogResult result = await dialogService.ShowDialog(ViewName.SignaturePasswordPage, new DialogParameters
                     {
-                        { "UserId", SelectedAccount.Context.UserId },
-                        { "LastUsedPassword", null },
-                        { "RequestOldPassword", false },
-                        { "AskNewPasswordAgain", true }
+                        { "UserID", SelectedAccount.Context.UserId },
+                        { "IsSign", true },
+                        { "IsOnlyQuerySignPassword", true }
                     });
 
                     if (result == DialogResult.ACCEPTED)
