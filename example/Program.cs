@@ -29,7 +29,9 @@ namespace Example
             string data = Path.GetFullPath(Setting("PHONE_DATA_DIR", ".phone"));
             Environment.SetEnvironmentVariable("PHONE_DATA_DIR", data);
             Directory.CreateDirectory(data);
-            Setting("PHONE_PACKAGE_NAME", "Orange.Mappe.de.local");
+            Setting("PHONE_PACKAGE_NAME", "Orange.Mappe.de");
+            // the servers the app talks to (stubs/Servers) on this machine
+            Setting("UMAPPE_SERVER_URL", "http://127.0.0.1:5080/");
             Setting("PHONE_ANDROID_ID", "6f1c2b9e8a4d3057");
             Setting("PHONE_USER_AGENT", "Dalvik/2.1.0 (Linux; U; Android 13; Pixel 7 Build/TQ3A.230805.001)");
             string bank = Setting("BANKING_KERNEL_BANK_DIR", Path.Combine(data, "bank"));

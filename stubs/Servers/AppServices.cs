@@ -1,7 +1,7 @@
-// Stand-in for the app's smaller services: killswitch (KillswitchManager, /killswitch/), channel with branding and premium messages
-// (ChannelManager, /channel/v2018.03/...) and IKEA (IKEAManager, /channel/v2014.01/...) answering from data/killswitch.json and
-// data/channel.json; statistics and satisfaction survey (StatisticsManager, /statistics/), Matomo (MatomoTracker, /matomo/) and SFM
-// fingerprint (SFMFingerprintManager, /sfm/) accept and record what they receive in received/<service>.jsonl.
+// Stand-in for the app's smaller services: killswitch (KillswitchManager, /v2020.01/ks/), channel with branding and premium messages
+// (ChannelManager, /v2018.03/...) and IKEA (IKEAManager, /v2014.01/...) answering from data/killswitch.json and data/channel.json;
+// statistics and satisfaction survey (StatisticsManager, /rs/...), Matomo (MatomoTracker, /piwik.php) and SFM fingerprint
+// (SFMFingerprintManager, /secure/...) accept and record what they receive in received/<service>.jsonl.
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
@@ -14,20 +14,20 @@ namespace Servers
         public static void Map(WebApplication app)
         {
             // 200 with the kill switch, 204 when none is set (data/killswitch.json holds null)
-            app.MapPost("/killswitch/v2020.01/ks/query", DataFolder.Handler(async context =>
+            app.MapPost("/v2020.01/ks/query", DataFolder.Handler(async context =>
             {
                 DataFolder.Record("killswitch", context.Request, await DataFolder.ReadBody(context.Request));
                 var killswitch = Killswitch("expDuration");
                 return killswitch == null ? Results.NoContent() : DataFolder.Json(killswitch);
             }));
 
-            app.MapPost("/channel/v2018.03/service/multi", DataFolder.Handler(async context => Channel(await Body(context))));
-            app.MapPost("/channel/v2014.01/service/multi", DataFolder.Handler(async context => Channel(await Body(context))));
+            app.MapPost("/v2018.03/service/multi", DataFolder.Handler(async context => Channel(await Body(context))));
+            app.MapPost("/v2014.01/service/multi", DataFolder.Handler(async context => Channel(await Body(context))));
 
-            app.MapPost("/statistics/rs/v2016.01/usage", DataFolder.Handler(context => Accept("statistics", context)));
-            app.MapPost("/statistics/rs/user/v2020.01/satisfaction", DataFolder.Handler(context => Accept("survey", context)));
-            app.MapGet("/matomo/piwik.php", DataFolder.Handler(context => Accept("matomo", context)));
-            app.MapPost("/sfm/secure/v2018.01/fingerprint/{**version}", DataFolder.Handler(async context =>
+            app.MapPost("/rs/v2016.01/usage", DataFolder.Handler(context => Accept("statistics", context)));
+            app.MapPost("/rs/user/v2020.01/satisfaction", DataFolder.Handler(context => Accept("survey", context)));
+            app.MapGet("/piwik.php", DataFolder.Handler(context => Accept("matomo", context)));
+            app.MapPost("/secure/v2018.01/fingerprint/{**version}", DataFolder.Handler(async context =>
             {
                 await Accept("sfm", context);
                 return Results.Text(DataFolder.ReadText("sfm-fingerprints.json") ?? "{}", "application/json");

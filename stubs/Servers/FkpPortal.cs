@@ -1,5 +1,5 @@
 // Stand-in for the FKP company-customer portal ("Firmenkundenportal", the app's FKPConnectionManager) under /fkp/, and for its URL
-// lookup (FKPConnectionManager.UrlAbfragenAsync) under /initialization/. A small working replacement: users, passwords and bank codes
+// lookup (FKPConnectionManager.UrlAbfragenAsync) under /config/. A small working replacement: users, passwords and bank codes
 // from data/fkp/users.json, orders waiting for signature from data/fkp/orders.json (order files in data/fkp/orders/), signatures
 // recorded in data/fkp/signatures.json, delivered keys, key locks and push configurations in data/fkp/zugaenge.json.
 using System;
@@ -28,7 +28,7 @@ namespace Servers
         public static void Map(WebApplication app)
         {
             // UrlAbfragen: the raw body is the portal URL for the bank code
-            app.MapGroup("/initialization").AddEndpointFilter(UpvsHeaders).MapGet("/config/{blz}", (HttpContext context, string blz) =>
+            app.MapGroup("/config").AddEndpointFilter(UpvsHeaders).MapGet("/{blz}", (HttpContext context, string blz) =>
             {
                 bool known = Users().Any(user => (string)user["bankCode"] == blz);
                 return known ? Results.Text(context.Request.Scheme + "://" + context.Request.Host + "/fkp/", "text/plain")
@@ -281,14 +281,15 @@ namespace Servers
 
         /// <summary>
         /// Writes fkp/importcode-&lt;loginName&gt;.txt for every user with a one-time password: what the portal shows as QR code for the
-        /// app's FKP import (base64 of a ZIP holding the JSON {"qr_content":{...}} that FKPImportDataHelper reads).
+        /// app's FKP import (base64 of a ZIP holding the JSON {"qr_content":{...}} that FKPImportDataHelper reads), with the bank
+        /// accesses whose keys no device has delivered yet.
         /// </summary>
         public static void WriteImportCodes()
         {
             foreach (var user in Users().Where(u => u["oneTimePwd"] != null))
             {
                 var accounts = new JsonArray();
-                foreach (var zugang in Zugaenge(user))
+                foreach (var zugang in Zugaenge(user).Where(z => ZugangState(z)["schluessel"] == null))
                 {
                     accounts.Add(new JsonObject
                     {

@@ -1,6 +1,7 @@
 // Stand-in for the servers the app talks to (FKP portal and its URL lookup, LMS licence server, killswitch, channel/branding/IKEA,
-// statistics/survey, Matomo, SFM fingerprint): one ASP.NET minimal-API program on 127.0.0.1, reached through the app's
-// LocalDevelopment environment (ConfigManager, UMAPPE_SERVER_URL). Each service lives under its own path prefix.
+// statistics/survey, Matomo, SFM fingerprint): one ASP.NET minimal-API program on 127.0.0.1. The app reaches it through
+// UMAPPE_SERVER_URL, which replaces the host of each of its server URLs (ConfigManager): each service answers the paths the app
+// sends it; the FKP portal lives under /fkp/, the address its URL lookup answers with.
 // Start: dotnet run --project stubs/Servers -- [--urls http://127.0.0.1:5080] [--data <dir>]
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Builder;

@@ -90,7 +90,11 @@ namespace Unterschriftenmappe.Tests.Support
             {
                 alert.Dismiss();
             }
-            LogoutTimer.StopAutoLogoutTimer();
+            // the app's process ends with the phone: the logout timer's static state is stopped as after the lock time, and the
+            // main loop's timers and queued work are dropped, so that the next phone's app starts its own timer
+            UMappe.Helpers.Settings.AutoLogoutTime = DateTime.MinValue;
+            LogoutTimer.CheckAutoLogoutTime();
+            MainLoop.Reset();
             // the test's thread was the phone's main thread: it goes back to the test runner
             SynchronizationContext.SetSynchronizationContext(testContext);
             for (int i = 0; i < Settings.Length; i++)

@@ -10,7 +10,7 @@ namespace Unterschriftenmappe.Tests.Support
 {
     /// <summary>
     /// The stand-in servers (stubs/Servers: FKP portal, LMS, killswitch, channel, statistics …) on a free port of this machine,
-    /// with a fresh copy of their sample data; the app reaches them through UMAPPE_SERVER_URL (its LocalDevelopment environment).
+    /// with a fresh copy of their sample data; the app reaches them through UMAPPE_SERVER_URL.
     /// </summary>
     public sealed class ServersFixture : IDisposable
     {
@@ -41,7 +41,7 @@ namespace Unterschriftenmappe.Tests.Support
                 {
                     try
                     {
-                        client.GetAsync(Url + "killswitch/").Wait();
+                        client.GetAsync(Url).Wait();
                         break;
                     }
                     catch (AggregateException)

@@ -11,6 +11,7 @@
 //   MainLoop.Settle(quiet, max)    pump until no work (timer ticks aside) has run for `quiet`, at most `max`.
 //   MainLoop.Wait(task[, timeout]) pump until the task is done, then return its result (or throw its exception).
 //   MainLoop.IsMainThread / IsAttached.
+//   MainLoop.Reset()               the app's process ends (a test puts its phone away): queued work and timers are dropped.
 // Timers of Device.StartTimer run through this loop in real time. RunPending/RunUntil/Settle/Wait attach the calling
 // thread when no thread is attached yet.
 using System;
@@ -49,6 +50,16 @@ namespace Xamarin.Forms.Internals
         {
             s_thread = Thread.CurrentThread;
             SynchronizationContext.SetSynchronizationContext(new MainLoopSynchronizationContext());
+        }
+
+        /// <summary>The app's process ends: its queued work and timers are dropped (a phone's next app process starts without them).</summary>
+        public static void Reset()
+        {
+            lock (s_gate)
+            {
+                s_queue.Clear();
+                s_timers.Clear();
+            }
         }
 
         public static void Post(Action action)

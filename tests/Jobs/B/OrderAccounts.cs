@@ -61,13 +61,14 @@ namespace Unterschriftenmappe.Tests.Jobs.B
             Get<IAccountProvider>().Save(account, authKey, signKey);
         }
 
-        /// <summary>The portal login of the FKP settings page, then the FKP import with the code the portal shows.</summary>
+        /// <summary>The portal login of the FKP settings page and the portal's URL it looks up, then the FKP import with the code the portal shows.</summary>
         public static void ImportFkpAccounts(string serversData)
         {
             var storage = Get<IUMappeSecureStorage>();
             storage.SaveFKPUserID("mueller.admin");
             storage.SaveFKPPassword("Mappe#2025");
             storage.SaveFKPBankcode("37040044");
+            storage.SaveFKPUrl(MainLoop.Wait(Get<IFKPConnectionManager>().UrlAbfragenAsync(new FKPUrlAbfragenParameters { BLZ = "37040044" }), TimeSpan.FromSeconds(30)).Url);
             string code = File.ReadAllText(Path.Combine(serversData, "fkp", "importcode-mueller.admin.txt")).Trim();
             Assert.True(FKPImportDataHelper.TryGetImportData(code, out FKPImportData data));
             var importer = Get<IAccountImporter>();

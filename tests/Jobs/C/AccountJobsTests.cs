@@ -103,15 +103,28 @@ namespace Unterschriftenmappe.Tests.Jobs.C
             phone.WaitFor("1 Bankzugang wurde erfolgreich importiert");
         }
 
-        [Fact]
-        public void ImportedAccountsAreListedAfterLoggingInAgain()
+        /// <summary>Logs out and in again: the login looks up the portal's URL for the portal login that the sample brought.</summary>
+        private static void LogInAgain(PhoneSession phone)
         {
-            using PhoneSession phone = Imported();
-            Finish(phone);
             phone.Tap("☰");
             phone.Tap("Abmelden");
             phone.Type("App-Passwort", "Passwort-1!");
             phone.WaitFor("(OrdersPage)");
+        }
+
+        [Fact]
+        public void ImportedAccountsAreListedAfterLoggingInAgainAndTheirOrdersFetchedWithoutAPortalError()
+        {
+            using PhoneSession phone = Imported();
+            Finish(phone);
+            LogInAgain(phone);
+            phone.Tap("Filter");
+            phone.Tap("EBICS");
+            phone.Type("Authentifizierungspasswort", AuthPassword);
+            phone.Tap("button \"OK\"");
+            MainLoop.RunUntil(() => !phone.Screen.Render().Contains("(busy)") && phone.Screen.Render().Contains("A0B2"), TimeSpan.FromSeconds(30));
+            Assert.DoesNotContain("(busy)", phone.Screen.Render());
+            Assert.DoesNotContain("Firmenkundenportals", phone.WaitFor("A0B1"));
             phone.Tap("☰");
             phone.Tap("Bankzugänge");
             string shown = phone.WaitFor("Commerzbank");
@@ -135,6 +148,9 @@ namespace Unterschriftenmappe.Tests.Jobs.C
         {
             using PhoneSession phone = Imported();
             Finish(phone);
+            LogInAgain(phone);
+            phone.Tap("☰");
+            phone.Tap("Bankzugänge");
             phone.Tap("tap: (ContentView)");
             phone.WaitFor("EBIXHOST");
             phone.Tap("Bankschlüssel aktualisieren");

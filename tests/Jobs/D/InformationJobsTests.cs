@@ -22,7 +22,7 @@ namespace Unterschriftenmappe.Tests.Jobs.D
             return phone;
         }
 
-        private int PageViews() => LicenceJobsTests.Received(servers, "matomo").Split('\n').Count(l => l.Contains("/matomo/piwik.php"));
+        private int PageViews() => LicenceJobsTests.Received(servers, "matomo").Split('\n').Count(l => l.Contains("/piwik.php"));
 
         [Fact]
         public void ContactShowsWhomToAsk()

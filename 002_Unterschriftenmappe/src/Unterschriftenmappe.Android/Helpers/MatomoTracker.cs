@@ -23,12 +23,6 @@ namespace UMappe.Helpers
         /// </summary>
         private const string MatomoTrackingURL = "https://appstats.example:9013/piwik.php?rec=1";
 
-        /// <summary>
-        /// Matomo tracking URL of the environment (LocalDevelopment: the Matomo of the servers on this machine)
-        /// </summary>
-        private static string TrackingURL(IConfigManager configManager) =>
-            configManager.Environment == SupportedEnvironments.LocalDevelopment ? ConfigManager.LocalServerUrl + "matomo/piwik.php?rec=1" : MatomoTrackingURL;
-
         #endregion
 
         /// <summary>
@@ -71,7 +65,7 @@ namespace UMappe.Helpers
                     string displayScreenSize = await GetDisplayScreenSizeAsync(configManager);
 
                     // call the tracking URL
-                    string trackerUrl = $"{TrackingURL(configManager)}&_id={HttpUtility.UrlEncode(configManager.DeviceID)}&h={sha1VisitorID}&vc={umappeVersion}&ua={userAgent}&action_name={HttpUtility.UrlEncode("index")}{displayScreenSize}" +
+                    string trackerUrl = $"{ConfigManager.ServerUrl(MatomoTrackingURL)}&_id={HttpUtility.UrlEncode(configManager.DeviceID)}&h={sha1VisitorID}&vc={umappeVersion}&ua={userAgent}&action_name={HttpUtility.UrlEncode("index")}{displayScreenSize}" +
                         BuildCustomValues(configManager) +
                         $"&url={HttpUtility.UrlEncode("index")}";
                     await tracker.GetStringAsync(trackerUrl);
@@ -152,7 +146,7 @@ namespace UMappe.Helpers
                     string sha1VisitorID = ToHexString(System.Security.Cryptography.SHA1.Create().ComputeHash(new UTF8Encoding().GetBytes(encodedDeviceID))).Substring(0, 16);
                     #endregion
 
-                    trackingUrl = TrackingURL(configManager) + $"&_id={HttpUtility.UrlEncode(configManager.DeviceID)}&h={sha1VisitorID}" +
+                    trackingUrl = ConfigManager.ServerUrl(MatomoTrackingURL) + $"&_id={HttpUtility.UrlEncode(configManager.DeviceID)}&h={sha1VisitorID}" +
                         $"&vc={umappeVersion}" +
                         $"&ua={userAgent}" +
                         $"&action_name={HttpUtility.UrlEncode(page)}&cs={Settings.Language}" +

@@ -22,13 +22,13 @@ namespace Android.Content
             }
         }
 
-        /// <summary>Package name: env PHONE_PACKAGE_NAME, else "Orange.Mappe.de.local".</summary>
+        /// <summary>Package name: env PHONE_PACKAGE_NAME, else "Orange.Mappe.de".</summary>
         public virtual string PackageName
         {
             get
             {
                 string name = Environment.GetEnvironmentVariable("PHONE_PACKAGE_NAME");
-                return string.IsNullOrEmpty(name) ? "Orange.Mappe.de.local" : name;
+                return string.IsNullOrEmpty(name) ? "Orange.Mappe.de" : name;
             }
         }
 

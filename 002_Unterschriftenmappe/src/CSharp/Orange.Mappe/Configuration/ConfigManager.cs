@@ -44,8 +44,6 @@ namespace UMappe.Configuration
                     case "Velroveldigitalesmappe.ios":
                     case "Velroveldigitalesmappe.android":
                         return SupportedEnvironments.Production;
-                    case string local when local.EndsWith(".local"):
-                        return SupportedEnvironments.LocalDevelopment;
                     default:
                         return SupportedEnvironments.Production;
                 }
@@ -53,8 +51,14 @@ namespace UMappe.Configuration
         }
         public string AppIdentifier => appInfos.Identifier;
 
-        // LocalDevelopment: alle Server kommen von stubs/Servers auf diesem Rechner (UMAPPE_SERVER_URL)
-        internal static string LocalServerUrl => (System.Environment.GetEnvironmentVariable("UMAPPE_SERVER_URL") ?? "http://127.0.0.1:5080").TrimEnd('/') + "/";
+        /// <summary>
+        /// Ist UMAPPE_SERVER_URL gesetzt, ersetzt sie den Host der URL eines Servers (in jeder Umgebung); sonst bleibt die URL unverändert.
+        /// </summary>
+        internal static string ServerUrl(string url)
+        {
+            var server = System.Environment.GetEnvironmentVariable("UMAPPE_SERVER_URL");
+            return string.IsNullOrEmpty(server) ? url : server.TrimEnd('/') + new Uri(url).PathAndQuery;
+        }
 
         public bool IsNeutralVersion => AppIdentifier.Contains("Velroveldigitalesmappe");
 
@@ -100,7 +104,9 @@ namespace UMappe.Configuration
 
         public string UserAgent => appInfos.GetUserAgent();
 
-        public string ChannelBaseUrl
+        public string ChannelBaseUrl => ServerUrl(ChannelUrl);
+
+        private string ChannelUrl
         {
             get
             {
@@ -112,17 +118,17 @@ namespace UMappe.Configuration
                         return "https://messenger.uat.signing-app.example";
                     case SupportedEnvironments.Production:
                         return "https://data.signing-app.example";
-                    case SupportedEnvironments.LocalDevelopment:
-                        return LocalServerUrl + "channel/";
                     default:
                         return "https://messenger.dev.signing-app.example";
                 }
             }
         }
 
-        public string SFMMobiBaseUrl => Environment == SupportedEnvironments.LocalDevelopment ? LocalServerUrl + "sfm/" : "https://mobile.bank-portal.example";
+        public string SFMMobiBaseUrl => ServerUrl("https://mobile.bank-portal.example");
 
-        public string KillswitchBaseUrl
+        public string KillswitchBaseUrl => ServerUrl(KillswitchUrl);
+
+        private string KillswitchUrl
         {
             get
             {
@@ -134,15 +140,15 @@ namespace UMappe.Configuration
                         return "https://killswitch.uat.signing-app.example";
                     case SupportedEnvironments.Production:
                         return "https://killswitch.signing-app.example";
-                    case SupportedEnvironments.LocalDevelopment:
-                        return LocalServerUrl + "killswitch/";
                     default:
                         return "https://killswitch.dev.signing-app.example";
                 }
             }
         }
 
-        public string LMSBaseUrl
+        public string LMSBaseUrl => ServerUrl(LMSUrl);
+
+        private string LMSUrl
         {
             get
             {
@@ -154,15 +160,15 @@ namespace UMappe.Configuration
                         return "https://lms.uat.signing-app.example";
                     case SupportedEnvironments.Production:
                         return "https://lms.signing-app.example";
-                    case SupportedEnvironments.LocalDevelopment:
-                        return LocalServerUrl + "lms/";
                     default:
                         return "https://lms.dev.signing-app.example";
                 }
             }
         }
 
-        public string StatisticsBaseUrl
+        public string StatisticsBaseUrl => ServerUrl(StatisticsUrl);
+
+        private string StatisticsUrl
         {
             get
             {
@@ -174,8 +180,6 @@ namespace UMappe.Configuration
                         return "https://mobile.uat.stats-provider.example";
                     case SupportedEnvironments.Production:
                         return "https://mobile.stats-provider.example";
-                    case SupportedEnvironments.LocalDevelopment:
-                        return LocalServerUrl + "statistics/";
                     default:
                         return "https://mobile.dev.stats-provider.example";
                 }
@@ -254,7 +258,7 @@ namespace UMappe.Configuration
         {
             get
             {
-                var baseUrl = Environment == SupportedEnvironments.LocalDevelopment ? LocalServerUrl + "fkp/" : secureStorage.LoadFKPUrl();
+                var baseUrl = secureStorage.LoadFKPUrl();
 
                 if (!baseUrl.EndsWith("/"))
                 {
@@ -265,7 +269,9 @@ namespace UMappe.Configuration
             }
         }
 
-        public string FKPUrlAbfragenBaseUrl
+        public string FKPUrlAbfragenBaseUrl => ServerUrl(FKPUrlAbfragenUrl);
+
+        private string FKPUrlAbfragenUrl
         {
             get
             {
@@ -275,8 +281,6 @@ namespace UMappe.Configuration
                     case SupportedEnvironments.Production:
                     case SupportedEnvironments.Development:
                         return "https://initialization.signing-app.example/";
-                    case SupportedEnvironments.LocalDevelopment:
-                        return LocalServerUrl + "initialization/";
                     default:
                         return "https://initialization.signing-app.example/";
                 }

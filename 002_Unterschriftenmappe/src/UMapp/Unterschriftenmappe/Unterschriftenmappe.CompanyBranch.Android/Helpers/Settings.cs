@@ -47,8 +47,10 @@ namespace UMappe.Helpers
     {
       get
       {
-        // LocalDevelopment talks to the stand-in servers on this machine (stubs/Servers): push and analytics go there too
-        return Preferences.Get(nameof(UsePushMessages), false);
+        var environment = Prism.PrismApplicationBase.Current.Container.Resolve(typeof(IConfigManager)) as IConfigManager;
+        return environment?.Environment != PlatformSpecific.Configuration.SupportedEnvironments.LocalDevelopment
+          ? Preferences.Get(nameof(UsePushMessages), false)
+          : false;
       }
       set
       {
@@ -411,8 +413,10 @@ namespace UMappe.Helpers
     {
       get
       {
-        // LocalDevelopment talks to the stand-in servers on this machine (stubs/Servers): push and analytics go there too
-        return Preferences.Get(nameof(IsImproveAppEnabled), false);
+        var environment = Prism.PrismApplicationBase.Current.Container.Resolve(typeof(IConfigManager)) as IConfigManager;
+        return environment?.Environment != PlatformSpecific.Configuration.SupportedEnvironments.LocalDevelopment
+          ? Preferences.Get(nameof(IsImproveAppEnabled), false)
+          : false;
       }
       set => Preferences.Set(nameof(IsImproveAppEnabled), value);
     }
