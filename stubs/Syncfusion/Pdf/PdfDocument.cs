@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using PdfSharpCore.Drawing;
 using PdfSharpCore.Drawing.Layout;
+using PdfSharpCore.Drawing.Layout.enums;
 using Syncfusion.Drawing;
 using Syncfusion.Pdf.Graphics;
 
@@ -148,9 +149,11 @@ namespace Syncfusion.Pdf.Graphics
         /// <summary>Draws the text wrapped into the bounds (the letter's texts always fit on their page).</summary>
         public void Draw(PdfPage page, RectangleF bounds, PdfLayoutFormat format)
         {
+            // left-aligned as Syncfusion draws it (the formatter's plain overload justifies each line to the bounds)
             var formatter = new XTextFormatter(page.Graphics.Target);
             formatter.DrawString(Text ?? string.Empty, Font.Font, (Brush ?? PdfBrushes.Black).Brush,
-                new XRect(bounds.X, bounds.Y, bounds.Width, bounds.Height));
+                new XRect(bounds.X, bounds.Y, bounds.Width, bounds.Height),
+                new TextFormatAlignment { Horizontal = XParagraphAlignment.Left, Vertical = XVerticalAlignment.Top });
         }
     }
 }

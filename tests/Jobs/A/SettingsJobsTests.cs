@@ -75,6 +75,9 @@ namespace Unterschriftenmappe.Tests.Jobs.A
             phone.WaitFor("Reset app");
             Assert.Contains("Log out", phone.Tap("☰"));
             phone.Tap("Settings");
+            phone.Tap("Storage usage");
+            Assert.Contains("Bank accesses: 0", phone.WaitFor("UmappeDatabase.db3"));
+            phone.Tap("OK");
 
             phone.Tap("Reset app");
             phone.WaitFor("Do you really want to reset the app?");

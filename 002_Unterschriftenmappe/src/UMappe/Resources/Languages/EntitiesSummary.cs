@@ -1,3 +1,5 @@
+using System.Globalization;
+using UMappe.Helpers;
 using UMappe.Resources.Strings;
 
 namespace UMappe.Resources.Languages
@@ -19,6 +21,8 @@ namespace UMappe.Resources.Languages
         public static string PushItem => Text(nameof(EntitiesSummary) + "_" + nameof(PushItem));
         public static string Pick => Text(nameof(EntitiesSummary) + "_" + nameof(Pick));
 
-        private static string Text(string key) => AppResources.ResourceManager.GetString(key, AppResources.Culture);
+        /// <summary>The text in the app's chosen language (the language updater keeps it in Settings.Language), as App.OnInitialized takes it.</summary>
+        private static string Text(string key) =>
+            AppResources.ResourceManager.GetString(key, CultureInfo.GetCultureInfo(Settings.Language ?? CultureInfo.CurrentUICulture.Name));
     }
 }

@@ -69,12 +69,12 @@ namespace UMappe.Services.AccountCreator.InitializationLetter
 
             AppendLeft("Erstellung: ", page, y, solidBrush, font);
             var now = DateTime.Now;
-            string letterDateTime = now.ToString("dd.MM.yyyy um HH:mm:ss");
+            string letterDateTime = now.ToString("dd.MM.yyyy 'um' HH:mm:ss");
             AppendLeft(letterDateTime, page, y, centerWidth, solidBrush, font);
             y += 20;
             AppendLeft("Änderung: ", page, y, solidBrush, font);
             now = DateTime.Now;
-            letterDateTime = now.ToString("dd.MM.yyyy um HH:mm:ss");
+            letterDateTime = now.ToString("dd.MM.yyyy 'um' HH:mm:ss");
             AppendLeft(letterDateTime, page, y, centerWidth, solidBrush, font);
 
             #endregion
