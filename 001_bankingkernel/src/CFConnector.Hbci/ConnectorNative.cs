@@ -52,6 +52,7 @@ namespace mivoria
                 }
                 catch (Exception)
                 {
+                    bCallNative = false;
                 }
                 connectorInstanceID = pMIVORIA.ToString();
             }
@@ -168,7 +169,10 @@ namespace mivoria
 
         public void GetUserResponse(string callbackResponseJson)
         {
-            GetUserResponse(pMIVORIA, callbackResponseJson);
+            if (bCallNative)
+            {
+                GetUserResponse(pMIVORIA, callbackResponseJson);
+            }
         }
 
         public void Dispose()
@@ -185,7 +189,11 @@ namespace mivoria
                 {
                     DeleteConnectorNative(pMIVORIA);
                 }
-
+                if (instancePtr != 0)
+                {
+                    GCHandle.FromIntPtr(instancePtr).Free();
+                    instancePtr = 0;
+                }
             }
             disposed = true;
         }
