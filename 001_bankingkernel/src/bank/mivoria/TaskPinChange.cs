@@ -24,7 +24,7 @@ namespace mivoria
             result += "   ";
             if (NewPin != null && NewPin.Length > 0)
             {
-                result += NewPin;
+                result += "****";
                 result += "   ";
             }
             return result;
