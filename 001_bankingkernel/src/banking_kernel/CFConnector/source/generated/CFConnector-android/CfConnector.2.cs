@@ -62,6 +62,7 @@ namespace mivoria
                 String serializedTask = "";
                 try {
                     serializedTask = JsonConvert.SerializeObject(task, Formatting.None, jsonSerializerSettings);
+                    result = true;
                 } catch(Exception ex) {
                     HandleExcection(ex, "addTask");
                 }
@@ -80,6 +81,7 @@ namespace mivoria
                 {
 
                     connectorImpl.Execute();
+                    result = true;
                 }
                 taskQueue.Clear();
             } catch(Exception ex) {
