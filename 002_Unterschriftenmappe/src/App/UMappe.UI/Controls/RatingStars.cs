@@ -59,8 +59,8 @@ namespace UMappe.UI.Controls
         static RatingStars ()
         {
             RatingProperty = BindableProperty.Create (nameof (Rating), typeof (int), typeof (RatingStars), 0, BindingMode.TwoWay, propertyChanged: OnRatingChanged);
-            ImageHeightProperty = BindableProperty.Create (nameof (ImageHeight), typeof (int), typeof (RatingStars), 30, BindingMode.OneWay);
-            ImageWidthProperty = BindableProperty.Create (nameof (ImageWidth), typeof (int), typeof (RatingStars), 30, BindingMode.OneWay);
+            ImageHeightProperty = BindableProperty.Create (nameof (ImageHeight), typeof (int), typeof (RatingStars), 30, BindingMode.OneWay, propertyChanged: OnRatingChanged);
+            ImageWidthProperty = BindableProperty.Create (nameof (ImageWidth), typeof (int), typeof (RatingStars), 30, BindingMode.OneWay, propertyChanged: OnRatingChanged);
         }
 
         public RatingStars ()
