@@ -167,8 +167,8 @@ namespace UMappe.ViewModels.Orders
                 if (value == _filterMarkedOrders) return;
                 _filterMarkedOrders = value;
                 Device.BeginInvokeOnMainThread(() => { RaisePropertyChanged(nameof(FilterMarkedOrders)); });
-                ApplySigningControlModeOfSelection();
                 _selectedOrdersBeforeCollectionChanged = null;
+                ApplySigningControlModeOfSelection();
                 this.SigningControlMode = null;
                 Device.BeginInvokeOnMainThread(UnselectAllOrders);
                 
@@ -658,13 +658,13 @@ namespace UMappe.ViewModels.Orders
         {
             if (AllOrdersSelected)
             {
-                _selectedOrdersBeforeCollectionChanged.Clear();
+                _selectedOrdersBeforeCollectionChanged?.Clear();
                 SelectedOrders.Clear();
                 SigningControlMode = null;
             }
             else
             {
-                Orders.ForEach(SelectOrder);
+                Orders?.ForEach(SelectOrder);
             }
             
             RaisePropertyChanged(nameof(SelectAllIcon));
