@@ -299,6 +299,7 @@ namespace UMappe.Dialogs
 
             try
             {
+                var submittedCount = 0;
                 // always login first
                 var result = await _FKPConnectionManager.LoginAsync(loginParameters);
 
@@ -329,7 +330,7 @@ namespace UMappe.Dialogs
 
                                 if (fkpresult != null)
                                 {
-                                    loginResult = true;
+                                    loginResult = ++submittedCount == FCSBODataBankOrders.Count;
                                 }
                             }
                         }
@@ -427,6 +428,17 @@ namespace UMappe.Dialogs
 
         }
 
-        private void OnSubmit() => Task.Run(async () => await OnSubmitAsync());
+        private void OnSubmit() => Task.Run(async () =>
+        {
+            try
+            {
+                await OnSubmitAsync();
+            }
+            catch (Exception)
+            {
+                await _DialogService.DisplayAlertAsync(string.Empty, _LanguageUpdater[StringLibrary.ActionNotPossibleFailureRetry], _LanguageUpdater[StringLibrary.Close]);
+                await Device.InvokeOnMainThreadAsync(OnDecline);
+            }
+        });
     }
 }
