@@ -7,7 +7,9 @@ namespace UMappe.UI.Controls
     {
         public static readonly BindableProperty ImageSrcProperty =
             BindableProperty.Create(nameof(ImageSrc), typeof(ImageSource),
-                typeof(OneSlideThumbControl), defaultBindingMode: BindingMode.TwoWay);
+                typeof(OneSlideThumbControl), defaultBindingMode: BindingMode.TwoWay,
+                propertyChanged: (bindable, oldValue, newValue) =>
+                    ((OneSlideThumbControl) bindable).ImageSrc = (ImageSource) newValue);
 
         public static readonly BindableProperty RightSlideProperty =
             BindableProperty.Create(nameof(RightSlide), typeof(bool),
