@@ -63,6 +63,9 @@ namespace UMappe.Services.AccountImporter
         /// <summary>The FKP import data.</summary>
         private FKPImportData fKPImportData;
 
+        /// <summary>The FKP <see cref="AccountEntity"/>s that already existed locally before the import.</summary>
+        private List<AccountEntity> preExistingFKPAccounts = new List<AccountEntity>();
+
         /// <summary>The <see cref="ImportType"/>.</summary>
         private ImportType currentImportType;
 
@@ -304,6 +307,7 @@ namespace UMappe.Services.AccountImporter
         private void CreateAccounts(ref List<AccountImporterFailureCode> failureCodes, ref List<AccountEntity> fKPAccounts)
         {
             fKPAccounts = new List<AccountEntity>();
+            this.preExistingFKPAccounts = new List<AccountEntity>();
             var data = fKPImportData.Content;
 
             if (data == null || data.Accounts == null)
@@ -341,6 +345,7 @@ namespace UMappe.Services.AccountImporter
                     var existingAccountId = accountEntity.Id;
                     accountEntity = this.accountProvider.GetAllAccounts(this.authenticationPasswordKey, this.signingPasswordKey).Find(m => m.Id == existingAccountId);
                     addNotPresentOnServerAccount = true;
+                    this.preExistingFKPAccounts.Add(accountEntity);
                 }
 
                 accountEntity.Origin = Origin.FKP;
@@ -424,6 +429,9 @@ namespace UMappe.Services.AccountImporter
                     {
                         var saveAccount = false;
                         var sendingFailed = false;
+
+                        try
+                        {
 
                         // HIA
                         if (!account.HiaHasBeenSentToBankServer)
@@ -565,6 +573,12 @@ namespace UMappe.Services.AccountImporter
                         {
                             this.allBankKeysConfirmed = true;
                         }
+                        }
+                        catch (Exception)
+                        {
+                            failureCodes.Add(AccountImporterFailureCode.FKPSendUserKeysFailed);
+                            sendingFailed = true;
+                        }
 
                         if (sendingFailed)
                         {
@@ -573,7 +587,7 @@ namespace UMappe.Services.AccountImporter
                                 numberInserted--;
                             }
 
-                            if (!account.BankKeysConfirmedByUser)
+                            if (!account.BankKeysConfirmedByUser && !this.preExistingFKPAccounts.Contains(account))
                             {
                                 try
                                 {
