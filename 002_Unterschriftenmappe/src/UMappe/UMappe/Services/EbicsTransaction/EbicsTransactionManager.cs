@@ -455,6 +455,8 @@ namespace UMappe.Services.EbicsTransaction
                                                                         recipient.AccountHolder = creditTransferTransation.Cdtr.Nm;
                                                                     if (creditTransferTransation.CdtrAgt != null && creditTransferTransation.CdtrAgt.FinInstnId != null)
                                                                         recipient.BankCode = creditTransferTransation.CdtrAgt.FinInstnId.BIC.ToString();
+                                                                    else
+                                                                        recipient.BankCode = U.Settings.BANK_CODE_NOT_PROVIDED;
                                                                     if (recipient.BankCode.ToUpper() == "NOTPROVIDED")
                                                                         recipient.BankCode = U.Settings.BANK_CODE_NOT_PROVIDED;
                                                                     if (recipient.BankCode.ToUpper().StartsWith("XXXX"))
@@ -502,6 +504,8 @@ namespace UMappe.Services.EbicsTransaction
                                                                 originator.AccountHolder = paymentInformation.OrgnlTxRef.Cdtr.Nm;
                                                             if (paymentInformation.OrgnlTxRef != null && paymentInformation.OrgnlTxRef.CdtrAgt != null && paymentInformation.OrgnlTxRef.CdtrAgt.FinInstnId != null)
                                                                 originator.BankCode = paymentInformation.OrgnlTxRef.CdtrAgt.FinInstnId.BIC.ToString();
+                                                            else
+                                                                originator.BankCode = U.Settings.BANK_CODE_NOT_PROVIDED;
                                                             if (originator.BankCode.ToUpper() == "NOTPROVIDED")
                                                                 originator.BankCode = U.Settings.BANK_CODE_NOT_PROVIDED;
                                                             if (originator.BankCode.ToUpper().StartsWith("XXXX"))
@@ -576,6 +580,8 @@ namespace UMappe.Services.EbicsTransaction
                                                                 originator.AccountHolder = paymentInformation.OrgnlTxRef.Cdtr.Nm;
                                                             if (paymentInformation.OrgnlTxRef != null && paymentInformation.OrgnlTxRef.CdtrAgt != null && paymentInformation.OrgnlTxRef.CdtrAgt.FinInstnId != null)
                                                                 originator.BankCode = paymentInformation.OrgnlTxRef.CdtrAgt.FinInstnId.Item.ToString();
+                                                            else
+                                                                originator.BankCode = U.Settings.BANK_CODE_NOT_PROVIDED;
                                                             if (originator.BankCode.ToUpper() == "NOTPROVIDED")
                                                                 originator.BankCode = U.Settings.BANK_CODE_NOT_PROVIDED;
                                                             if (originator.BankCode.ToUpper().StartsWith("XXXX"))
@@ -779,6 +785,8 @@ namespace UMappe.Services.EbicsTransaction
                                                                     recipient.AccountHolder = creditTransferTransation.Cdtr.Nm;
                                                                 if (creditTransferTransation.CdtrAgt != null && creditTransferTransation.CdtrAgt.FinInstnId != null)
                                                                     recipient.BankCode = creditTransferTransation.CdtrAgt.FinInstnId.BIC;
+                                                                else
+                                                                    recipient.BankCode = U.Settings.BANK_CODE_NOT_PROVIDED;
                                                                 if (recipient.BankCode.ToUpper() == "NOTPROVIDED")
                                                                     recipient.BankCode = U.Settings.BANK_CODE_NOT_PROVIDED;
                                                                 if (recipient.BankCode.ToUpper().StartsWith("XXXX"))
