@@ -185,6 +185,7 @@ namespace UMappe.ViewModels
                 {
                     if (this.MigrationMode)
                     {
+                        bool migrationSucceeded = true;
                         try
                         {
                             // migrate accounts including move of account secrets
@@ -196,6 +197,7 @@ namespace UMappe.ViewModels
                                 nameof(AccountImporterFinishedPageViewModel),
                                 ex,
                                 CustomExceptionTypes.ACCOUNTMIGRATOR_ERROR);
+                            migrationSucceeded = false;
                         }
 
                         this.PageTitle = this._languageUpdater[LocalizationKeys.MigrationFinishedPageTitle];
@@ -203,9 +205,12 @@ namespace UMappe.ViewModels
                         this.ImportFinishedText = this._languageUpdater[LocalizationKeys.MigrationFinishedText];
                         this.ImportFinishedTextBottom = null;
 
-                        Settings.MigrationFinished = true;
-                        Settings.ShowMigrationNecessary = false;
-                        Settings.Remove(LocalStorageKeys.AccountSecretsEncryptionKey);
+                        if (migrationSucceeded)
+                        {
+                            Settings.MigrationFinished = true;
+                            Settings.ShowMigrationNecessary = false;
+                            Settings.Remove(LocalStorageKeys.AccountSecretsEncryptionKey);
+                        }
                     }
                     else if (this._accountImporter.CurrentImportType == ImportType.FKP)
                     {
