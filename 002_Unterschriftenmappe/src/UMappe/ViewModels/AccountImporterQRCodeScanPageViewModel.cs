@@ -79,7 +79,7 @@ namespace UMappe.ViewModels
             {
                 Xamarin.Essentials.PermissionStatus permissionStatus = await Xamarin.Essentials.Permissions.CheckStatusAsync<Xamarin.Essentials.Permissions.Camera>();
 
-                if (permissionStatus == Xamarin.Essentials.PermissionStatus.Unknown)
+                if (permissionStatus != Xamarin.Essentials.PermissionStatus.Granted)
                 {
                     await Device.InvokeOnMainThreadAsync(async () =>
                     {
