@@ -155,7 +155,6 @@ namespace UMappe.UI.Controls
 
             if (
                 Application.Current.Resources.TryGetValue(localResKey, out var res)
-                && res?.GetType().Name == key
                 && res is Style lStyle
             )
                 return  lStyle.Setters.FirstOrDefault(s => s.Property.PropertyName == key)?.Value;
@@ -178,7 +177,7 @@ namespace UMappe.UI.Controls
             var fontFamily = GetPropertyValue(
                 FontFamily, FontFamilyProperty, nameof(FontFamily), TextStyle, "LabelFontSizeStyle") ?? Font.Default.FontFamily;
             FontFamily = fontFamily as string
-                ?? (fontFamily != null ? (string)(OnPlatform<string>)fontFamily : null);
+                ?? (fontFamily is OnPlatform<string> platformFontFamily ? (string)platformFontFamily : null);
 
             SeparatorColor = GetPropertyValue(
                 SeparatorColor, SeparatorColorProperty, nameof(SeparatorColor), null, "ListContentViewSeparatorColorStyle")
