@@ -65,7 +65,7 @@ namespace UMappe.Helpers
                     string displayScreenSize = await GetDisplayScreenSizeAsync(configManager);
 
                     // call the tracking URL
-                    string trackerUrl = $"{ConfigManager.ServerUrl(MatomoTrackingURL)}&_id={HttpUtility.UrlEncode(configManager.DeviceID)}&h={sha1VisitorID}&vc={umappeVersion}&ua={userAgent}&action_name={HttpUtility.UrlEncode("index")}{displayScreenSize}" +
+                    string trackerUrl = $"{ConfigManager.ServerUrl(MatomoTrackingURL)}&_id={sha1VisitorID}&h={DateTime.Now.Hour}&vc={umappeVersion}&ua={userAgent}&action_name={HttpUtility.UrlEncode("index")}{displayScreenSize}" +
                         BuildCustomValues(configManager) +
                         $"&url={HttpUtility.UrlEncode("index")}";
                     await tracker.GetStringAsync(trackerUrl);
@@ -146,7 +146,7 @@ namespace UMappe.Helpers
                     string sha1VisitorID = ToHexString(System.Security.Cryptography.SHA1.Create().ComputeHash(new UTF8Encoding().GetBytes(encodedDeviceID))).Substring(0, 16);
                     #endregion
 
-                    trackingUrl = ConfigManager.ServerUrl(MatomoTrackingURL) + $"&_id={HttpUtility.UrlEncode(configManager.DeviceID)}&h={sha1VisitorID}" +
+                    trackingUrl = ConfigManager.ServerUrl(MatomoTrackingURL) + $"&_id={sha1VisitorID}&h={DateTime.Now.Hour}" +
                         $"&vc={umappeVersion}" +
                         $"&ua={userAgent}" +
                         $"&action_name={HttpUtility.UrlEncode(page)}&cs={Settings.Language}" +
