@@ -93,7 +93,7 @@ namespace UMappe.Services.Marshaller
 
                         //BankOrderInfoParser doesn't need trailing whitespaces for parsing
                         account2.AccountNumber = account2.AccountNumber.TrimEnd();
-                        account2.AccountNumber = account2.AccountNumber.Replace("L", "");
+                        if (account2.AccountNumber.Length > 1 && account2.AccountNumber[0] == 'L' && char.IsDigit(account2.AccountNumber[1])) account2.AccountNumber = account2.AccountNumber.Substring(1);
                         account2.AccountHolder = account2.AccountHolder.TrimEnd();
 
 
