@@ -13,11 +13,11 @@ namespace UMappe.UI.Controls
 
         public Action CallbackHasBeenPopulated
         {
-            get => _callbackHasBeenPopulated;
+            get => (Action)GetValue(CallbackHasBeenPopulatedProperty);
             set
             {
                 _callbackHasBeenPopulated = value;
-                OnPropertyChanged();
+                SetValue(CallbackHasBeenPopulatedProperty, value);
             }
         }
 
