@@ -42,5 +42,21 @@ namespace Unterschriftenmappe.Tests.Jobs.A
             phone.WaitFor("(LoginPage)");
             Assert.True(DateTime.UtcNow - resumed >= TimeSpan.FromSeconds(5));
         }
+
+        [Fact]
+        public void BackBeforeTheLockTimeAfterTheTimerRanOutInTheBackgroundTheLockTimeStillLogsOut()
+        {
+            using var phone = LoginJobsTests.LoggedIn();
+            Settings.LockTime = 20;
+            phone.Do("sleep", "resume");
+            // idle for one tick of the timer (every 10 s), then in the background until the next tick has run the timer out
+            MainLoop.RunUntil(() => false, TimeSpan.FromSeconds(10.5));
+            phone.Do("sleep");
+            MainLoop.RunUntil(() => false, TimeSpan.FromSeconds(10));
+            Assert.True(Settings.AutoLogoutTime > DateTime.UtcNow);
+            phone.Do("resume");
+            Assert.Contains("(BankAccountsPage)", phone.Screen.Render());
+            phone.WaitFor("(LoginPage)");
+        }
     }
 }

@@ -8,19 +8,21 @@ namespace UMappe.Helpers
         private static int remainingTime;
         private static bool stopPolling;
         private static bool LogoutTimerStarted = false;
+        private static bool timerRunning;
 
         public static void StartLogoutTimer()
         {
             if (LogoutTimerStarted) return;
             stopPolling = false;
             LogoutTimerStarted = true;
+            timerRunning = true;
             if (Settings.LockTime == (int)LockTimes.OnExit) remainingTime = 300;
             else remainingTime = Settings.LockTime;
             Device.StartTimer(TimeSpan.FromSeconds(10), () =>
             {
                 remainingTime -= 10;
                 if (remainingTime > 0) return true;
-                if (stopPolling) return false;
+                if (stopPolling) { timerRunning = false; return false; }
                 LogoutTimerStarted = false;
                 if (Application.Current is App app) app.Logout();
                 return false;
@@ -50,7 +52,8 @@ namespace UMappe.Helpers
                 return;
             }
             stopPolling = false; // stopped on sleep: back in the foreground the timer logs out again
-            ResetTimer();
+            if (!timerRunning) { LogoutTimerStarted = false; StartLogoutTimer(); }
+            else ResetTimer();
         }
     }
 }
