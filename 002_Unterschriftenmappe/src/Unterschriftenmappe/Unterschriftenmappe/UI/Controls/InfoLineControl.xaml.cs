@@ -104,7 +104,7 @@ namespace UMappe.UI.Controls
                 GetValueOrStyleValueOrDefault(TitleFontFamily, TitleFontFamilyProperty, nameof(Label.FontFamily), TitleStyle, "InfoLineTitleStyle") ??
                 Font.Default.FontFamily;
 
-            TitleFontFamily = titleFontFamily as string ?? (string) (OnPlatform<string>) titleFontFamily;
+            TitleFontFamily = titleFontFamily is OnPlatform<string> onPlatformTitleFontFamily ? (string) onPlatformTitleFontFamily : titleFontFamily as string;
 
             ValueColor = (Color?) GetValueOrStyleValueOrDefault(ValueColor, ValueColorProperty, nameof(Label.TextColor), ValueStyle, "InfoLineValueStyle") ?? Color.Black;
 
@@ -114,7 +114,7 @@ namespace UMappe.UI.Controls
                 GetValueOrStyleValueOrDefault(ValueFontFamily, ValueFontFamilyProperty, nameof(Label.FontFamily), ValueStyle, "InfoLineValueStyle") ??
                 Font.Default.FontFamily;
 
-            ValueFontFamily = valueFontFamily as string ?? (string) (OnPlatform<string>) valueFontFamily;
+            ValueFontFamily = valueFontFamily is OnPlatform<string> onPlatformValueFontFamily ? (string) onPlatformValueFontFamily : valueFontFamily as string;
         }
 
         private static object GetValueOrStyleValueOrDefault(object value, BindableProperty bindableProperty, string propertyName, Style style, string resourceKey)
