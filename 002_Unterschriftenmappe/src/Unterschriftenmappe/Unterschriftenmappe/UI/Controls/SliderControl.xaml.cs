@@ -327,12 +327,14 @@ namespace UMappe.UI.Controls
             if (state == SlideStates.OnState)
             {
                 this.IsOn = true;
+                this.MoveThumb(this.IsOn);
                 return;
             }
 
             if (state == SlideStates.OffState)
             {
                 this.IsOn = false;
+                this.MoveThumb(this.IsOn);
                 return;
             }
 
