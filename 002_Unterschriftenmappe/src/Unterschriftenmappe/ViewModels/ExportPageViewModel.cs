@@ -40,6 +40,7 @@ namespace UMappe.ViewModels
         {
             if (QRCodeVisible)
             {
+                QRCodeVisible = false;
                 await NavigationService.GoBackAsync();
             }
             else
@@ -82,8 +83,13 @@ namespace UMappe.ViewModels
                             if (_jsonSegments.Length > 0)
                             {
                                 int i = 0;
+                                var segments = _jsonSegments;
                                 Device.StartTimer(TimeSpan.FromMilliseconds(500), () =>
                                 {
+                                    if (!QRCodeVisible || segments != _jsonSegments)
+                                    {
+                                        return false;
+                                    }
                                     if (i < _jsonSegments.Length)
                                     {
                                         CurrentQRCodeValue = _jsonSegments[i];
