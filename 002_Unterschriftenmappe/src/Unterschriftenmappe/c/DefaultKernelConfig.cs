@@ -93,10 +93,10 @@ namespace mivoria
         private static async Task InitializeAssetsAsync()
         {
             var oFromTrustDir    = "Assets";
-            var oTrustDirParts   = new String[] { FileSystem.AppDataDirectory, "ClientKeys", "Trust", oFromTrustDir };
+            var oTrustDirParts   = new String[] { FileSystem.AppDataDirectory, "ClientKeys", "Trust" };
             var oTrustDir        = Path.Combine(oTrustDirParts);
             Directory.CreateDirectory(oTrustDir);
-            var oServerCertParts = new String[] { oTrustDir, "ClientKeys", "id" };
+            var oServerCertParts = new String[] { FileSystem.AppDataDirectory, "ClientKeys", "id" };
             var oServerCertDir   = Path.Combine(oServerCertParts);
             Directory.CreateDirectory(oServerCertDir);
             var oCertSources     = new String[] {
@@ -150,7 +150,14 @@ namespace mivoria
         }
         static DefaultKernelConfig()
         {
-            _ = InitializeAssetsAsync();
+            try
+            {
+                InitializeAssetsAsync().GetAwaiter().GetResult();
+            }
+            catch (Exception e)
+            {
+                UMappe.Diagnostics.Trace.TraceError(e);
+            }
         }
         private static void CopyToFile(Stream istream, String directory, String fileName)
         {
