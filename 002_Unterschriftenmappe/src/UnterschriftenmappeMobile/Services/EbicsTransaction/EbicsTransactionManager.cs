@@ -43,6 +43,7 @@ namespace UMappe.Services.EbicsTransaction
 
 					if (_accounts is null)
 					{
+						hveSignatureRequestCompletionSource.TrySetResult(false);
 						return hveSignatureRequestCompletionSource.Task;
 					}
 
@@ -89,6 +90,10 @@ namespace UMappe.Services.EbicsTransaction
 					if (_unsentTasks.Count > 0)
 					{
 						ExecuteTransaction();
+					}
+					else
+					{
+						hveSignatureRequestCompletionSource.TrySetResult(false);
 					}
 
 					return hveSignatureRequestCompletionSource.Task;
@@ -158,6 +163,10 @@ namespace UMappe.Services.EbicsTransaction
 				{
 					ExecuteTransaction();
 				}
+				else
+				{
+					this.sprRequestCompletionSource.TrySetResult(false);
+				}
 
 				return this.sprRequestCompletionSource.Task;
 			}
@@ -226,6 +235,10 @@ namespace UMappe.Services.EbicsTransaction
 				{
 					ExecuteTransaction();
 				}
+				else
+				{
+					this.hcaRequestCompletionSource.TrySetResult(false);
+				}
 
 				return this.hcaRequestCompletionSource.Task;
 			}
@@ -292,6 +305,10 @@ namespace UMappe.Services.EbicsTransaction
 				if (_unsentTasks.Count > 0)
 				{
 					ExecuteTransaction();
+				}
+				else
+				{
+					this.pubRequestCompletionSource.TrySetResult(false);
 				}
 
 				return this.pubRequestCompletionSource.Task;
