@@ -48,6 +48,7 @@ namespace UMappe.Diagnostics
         {
             if (props == null)
             {
+                Debug.WriteLine($"TRACE {traceEvent}: {message}");
                 return;
             }
 
