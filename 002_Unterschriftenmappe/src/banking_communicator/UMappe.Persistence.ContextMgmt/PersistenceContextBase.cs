@@ -250,7 +250,7 @@ namespace UMappe.Persistence.ContextMgmt
             catch (Exception e)
             {
                 Trace.TraceError("Database check failed with exception", e, CustomExceptionTypes.DATABASE_ERROR);
-                rv = false;
+                throw;
             }
 
             return rv;
