@@ -560,10 +560,10 @@ namespace UMappe.Services.Manager
                                             if (creTransferInfo1.Cdtr != null)
                                                 deviatedAccountValueChanges1.AccountHolder = creTransferInfo1.Cdtr.Nm;
                                             if (creTransferInfo1.CdtrAgt != null && creTransferInfo1.CdtrAgt.FinInstnId != null)
-                                                deviatedAccountValueChanges1.BankCode = creTransferInfo1.CdtrAgt.FinInstnId.BIC.ToString();
-                                            if (deviatedAccountValueChanges1.BankCode.ToUpper() == "NOTPROVIDED")
+                                                deviatedAccountValueChanges1.BankCode = creTransferInfo1.CdtrAgt.FinInstnId.BIC?.ToString();
+                                            if (deviatedAccountValueChanges1.BankCode?.ToUpper() == "NOTPROVIDED")
                                                 deviatedAccountValueChanges1.BankCode = string.Empty;
-                                            if (deviatedAccountValueChanges1.BankCode.ToUpper().StartsWith("HEMSLIEBIG"))
+                                            if (deviatedAccountValueChanges1.BankCode?.ToUpper().StartsWith("HEMSLIEBIG") == true)
                                                 deviatedAccountValueChanges1.BankCode = string.Empty;
                                             if (string.IsNullOrEmpty(deviatedAccountValueChanges1.BankCode))
                                                 deviatedAccountValueChanges1.BankCode = string.Empty;
@@ -621,10 +621,10 @@ namespace UMappe.Services.Manager
                                     if (pmti.OrgnlTxRef != null && pmti.OrgnlTxRef.Cdtr != null)
                                         mainAccount.AccountHolder = pmti.OrgnlTxRef.Cdtr.Nm;
                                     if (pmti.OrgnlTxRef != null && pmti.OrgnlTxRef.CdtrAgt != null && pmti.OrgnlTxRef.CdtrAgt.FinInstnId != null)
-                                        mainAccount.BankCode = pmti.OrgnlTxRef.CdtrAgt.FinInstnId.BIC.ToString();
-                                    if (mainAccount.BankCode.ToUpper() == "NOTPROVIDED")
+                                        mainAccount.BankCode = pmti.OrgnlTxRef.CdtrAgt.FinInstnId.BIC?.ToString();
+                                    if (mainAccount.BankCode?.ToUpper() == "NOTPROVIDED")
                                         mainAccount.BankCode = string.Empty;
-                                    if (mainAccount.BankCode.ToUpper().StartsWith("HEMSLIEBIG"))
+                                    if (mainAccount.BankCode?.ToUpper().StartsWith("HEMSLIEBIG") == true)
                                         mainAccount.BankCode = string.Empty;
                                     if (string.IsNullOrEmpty(mainAccount.BankCode))
                                         mainAccount.BankCode = string.Empty;
@@ -707,9 +707,9 @@ namespace UMappe.Services.Manager
                                         mainAccount.AccountHolder = pmti.OrgnlTxRef.Cdtr.Nm;
                                     if (pmti.OrgnlTxRef != null && pmti.OrgnlTxRef.CdtrAgt != null && pmti.OrgnlTxRef.CdtrAgt.FinInstnId != null)
                                         mainAccount.BankCode = pmti.OrgnlTxRef.CdtrAgt.FinInstnId.Item.ToString();
-                                    if (mainAccount.BankCode.ToUpper() == "NOTPROVIDED")
+                                    if (mainAccount.BankCode?.ToUpper() == "NOTPROVIDED")
                                         mainAccount.BankCode = string.Empty;
-                                    if (mainAccount.BankCode.ToUpper().StartsWith("HEMSLIEBIG"))
+                                    if (mainAccount.BankCode?.ToUpper().StartsWith("HEMSLIEBIG") == true)
                                         mainAccount.BankCode = string.Empty;
                                     if (string.IsNullOrEmpty(mainAccount.BankCode))
                                         mainAccount.BankCode = string.Empty;
@@ -942,9 +942,9 @@ namespace UMappe.Services.Manager
                                             deviatedAccount.AccountHolder = creTransferInfo.Cdtr.Nm;
                                         if (creTransferInfo.CdtrAgt != null && creTransferInfo.CdtrAgt.FinInstnId != null)
                                             deviatedAccount.BankCode = creTransferInfo.CdtrAgt.FinInstnId.BIC;
-                                        if (deviatedAccount.BankCode.ToUpper() == "NOTPROVIDED")
+                                        if (deviatedAccount.BankCode?.ToUpper() == "NOTPROVIDED")
                                             deviatedAccount.BankCode = string.Empty;
-                                        if (deviatedAccount.BankCode.ToUpper().StartsWith("HEMSLIEBIG"))
+                                        if (deviatedAccount.BankCode?.ToUpper().StartsWith("HEMSLIEBIG") == true)
                                             deviatedAccount.BankCode = string.Empty;
                                         if (string.IsNullOrEmpty(deviatedAccount.BankCode))
                                             deviatedAccount.BankCode = string.Empty;
