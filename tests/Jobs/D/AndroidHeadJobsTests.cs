@@ -1,4 +1,5 @@
 using System;
+using Android.Content;
 using Unterschriftenmappe.Tests.Jobs.A;
 using Unterschriftenmappe.Tests.Support;
 using UMappe.Helpers;
@@ -35,6 +36,16 @@ namespace Unterschriftenmappe.Tests.Jobs.D
             Assert.Equal("SVY=", Settings.MigrationData.InitializationVector);
             phone.Tap("Jetzt übernehmen");
             phone.WaitFor("(AccountMigratorStartPage)");
+        }
+
+        [Fact]
+        public void AMigrationLinkWhileTheAppRunsIsTakenOver()
+        {
+            using var phone = LoginJobsTests.LoggedIn();
+            var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse("umappemigration://de.melvovan.umappemigration?accounts=TkVX"));
+            intent.PutExtra("accounts", "TkVX");
+            phone.Screen.Activity.PerformNewIntent(intent);
+            Assert.Equal("TkVX", Settings.MigrationData?.CryptedJsonData);
         }
 
         [Fact]

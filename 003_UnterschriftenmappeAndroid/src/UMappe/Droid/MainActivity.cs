@@ -155,9 +155,9 @@ namespace UMappe.Droid
         protected override void OnNewIntent(Android.Content.Intent intent)
         {
             base.OnNewIntent(intent);
-            if (Intent?.Scheme == "umappemigration")
+            if (intent?.Scheme == "umappemigration")
             {
-                ProcessMigrationIntent(Intent);
+                ProcessMigrationIntent(intent);
             }
         }
 
