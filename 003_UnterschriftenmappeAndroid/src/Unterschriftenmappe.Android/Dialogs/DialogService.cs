@@ -87,7 +87,11 @@ namespace UMappe.Droid.Dialogs
 							tcs.TrySetResult(neutralButton);
 						});
 					}
-					alert.Show();
+					var dialog = alert.Show();
+					dialog.CancelEvent += (sender, args) =>
+					{
+						tcs.TrySetResult(null);
+					};
 					return tcs.Task;
 				}
 			});

@@ -1,6 +1,6 @@
 // Stand-in for Mono.Android: Android.App.AlertDialog and its Builder. A shown dialog stays open (AlertDialog.Showing)
 // until the user taps one of its buttons (Click) or dismisses it with the back key (Cancel: no button handler runs,
-// as on a phone where the dialog is cancelable).
+// CancelEvent is raised, as on a phone where the dialog is cancelable).
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -48,6 +48,9 @@ namespace Android.App
 
         public string Message { get; private set; }
 
+        /// <summary>Raised when the user cancels the dialog (back key or a tap outside).</summary>
+        public event EventHandler CancelEvent;
+
         /// <summary>The buttons' texts as Android lays them out: neutral, negative, positive.</summary>
         public IReadOnlyList<string> Buttons
         {
@@ -84,7 +87,11 @@ namespace Android.App
         }
 
         /// <summary>The back key (or a tap outside): the dialog closes, no button handler runs.</summary>
-        public void Cancel() => Dismiss();
+        public void Cancel()
+        {
+            Dismiss();
+            CancelEvent?.Invoke(this, EventArgs.Empty);
+        }
 
         public void Dismiss()
         {
