@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Unterschriftenmappe.Tests.Phone
 {
-    /// <summary>Jobs 1-3: the app comes up on the login page; the first app password is set, then the app is unlocked with it (not with a wrong one).</summary>
+    /// <summary>The app comes up on the login page; the first app password is set, then the app is unlocked with it (not with a wrong one).</summary>
     [Collection(AppCollection.Name)]
     public class PhoneStartTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Unterschriftenmappe.Tests.Jobs.A
 {
-    /// <summary>Job 6: the lock time chosen on the automatic logout page logs out when the app comes back after it, not before.</summary>
+    /// <summary>The lock time chosen on the automatic logout page logs out when the app comes back after it, not before.</summary>
     [Collection(AppCollection.Name)]
     public class LockTimeTests : IClassFixture<ServersFixture>
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Unterschriftenmappe.Tests.Jobs.A
 {
-    /// <summary>Jobs 1-5: login page, first app password, login (wrong and right), biometrics without a sensor, logout.</summary>
+    /// <summary>Login page, first app password, login (wrong and right), biometrics without a sensor, logout.</summary>
     [Collection(AppCollection.Name)]
     public class LoginJobsTests : IClassFixture<ServersFixture>
     {

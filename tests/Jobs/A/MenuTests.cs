@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Unterschriftenmappe.Tests.Jobs.A
 {
-    /// <summary>Job 7: each entry of the burger menu opens its page (the logout entry: the login page).</summary>
+    /// <summary>Each entry of the burger menu opens its page (the logout entry: the login page).</summary>
     [Collection(AppCollection.Name)]
     public class MenuTests : IClassFixture<ServersFixture>
     {

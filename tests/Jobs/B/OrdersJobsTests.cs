@@ -13,7 +13,7 @@ using Xunit;
 namespace Unterschriftenmappe.Tests.Jobs.B
 {
     /// <summary>
-    /// Jobs 8-13 on the orders page of a phone with an EBICS account (kernel bank folder) and the FKP accounts of the portal:
+    /// On the orders page of a phone with an EBICS account (kernel bank folder) and the FKP accounts of the portal:
     /// list, filter and select orders, confirm new FKP bank keys, order details, sign, reject and mark orders; and the licence
     /// (trial) gate before signing.
     /// </summary>
@@ -82,7 +82,7 @@ namespace Unterschriftenmappe.Tests.Jobs.B
         }
 
         [Fact]
-        public void Job08_ListsTheOrdersOfEachOrigin_FiltersTheMarkedOnes_AndSelectsAll()
+        public void ListsTheOrdersOfEachOrigin_FiltersTheMarkedOnes_AndSelectsAll()
         {
             using var phone = OrdersOf("Firmenkundenportal", "A1B2");
             Assert.Contains("A1B3", phone.Screen.Render());
@@ -105,7 +105,7 @@ namespace Unterschriftenmappe.Tests.Jobs.B
         }
 
         [Fact]
-        public void Job09_ConfirmsTheNewBankKeysOfAnFkpAccount()
+        public void ConfirmsTheNewBankKeysOfAnFkpAccount()
         {
             using var phone = PhoneWithAccounts();
             phone.Do("sleep", "resume");
@@ -126,7 +126,7 @@ namespace Unterschriftenmappe.Tests.Jobs.B
         }
 
         [Fact]
-        public void Job10_ShowsTheOrderDetailsAndTheTransactionsOfItsPain001File()
+        public void ShowsTheOrderDetailsAndTheTransactionsOfItsPain001File()
         {
             using var phone = OrdersOf("Firmenkundenportal", "A1B2");
             phone.Tap("A1B2");
@@ -142,7 +142,7 @@ namespace Unterschriftenmappe.Tests.Jobs.B
         }
 
         [Fact]
-        public void Job11_SignsAnOrderWithTheSignaturePassword_NotWithAWrongOne()
+        public void SignsAnOrderWithTheSignaturePassword_NotWithAWrongOne()
         {
             using var phone = OrdersOf("Firmenkundenportal", "A1B2");
             Select(phone, "A1B2");
@@ -160,7 +160,7 @@ namespace Unterschriftenmappe.Tests.Jobs.B
         }
 
         [Fact]
-        public void Job12_RejectsAnEbicsOrderFromTheList()
+        public void RejectsAnEbicsOrderFromTheList()
         {
             using var phone = OrdersOf("EBICS", "A0B1");
             Select(phone, "A0B1");
@@ -172,7 +172,7 @@ namespace Unterschriftenmappe.Tests.Jobs.B
         }
 
         [Fact]
-        public void Job13_MarksAnOrderOnItsDetailsPage()
+        public void MarksAnOrderOnItsDetailsPage()
         {
             using var phone = OrdersOf("Firmenkundenportal", "A1B3");
             phone.Tap("A1B3");

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Unterschriftenmappe.Tests.Jobs.C
 {
-    /// <summary>Jobs 14-23 and 30: bank accounts listed, deleted, managed, added by import (EBICS, FKP), creation, migration and export.</summary>
+    /// <summary>Bank accounts listed, deleted, managed, added by import (EBICS, FKP), creation, migration and export.</summary>
     [Collection(AppCollection.Name)]
     public class AccountJobsTests : IClassFixture<ServersFixture>
     {

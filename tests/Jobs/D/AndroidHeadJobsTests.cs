@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Unterschriftenmappe.Tests.Jobs.D
 {
-    /// <summary>Job 43: what reaches the app through Android: the old app's migration link, a push message, the old app installed.</summary>
+    /// <summary>What reaches the app through Android: the old app's migration link, a push message, the old app installed.</summary>
     [Collection(AppCollection.Name)]
     public class AndroidHeadJobsTests
     {
@@ -63,7 +63,7 @@ namespace Unterschriftenmappe.Tests.Jobs.D
             using var phone = LoginJobsTests.LoggedIn();
             Push(phone);
             Assert.Null(StartParams.OrdersPageViewModelSelectedOriginByNotification); // push is off
-            Settings.UsePushMessages = true; // the settings' switch (job 32)
+            Settings.UsePushMessages = true; // the settings' switch
             Push(phone);
             Assert.Equal("FKP", StartParams.OrdersPageViewModelSelectedOriginByNotification);
             LoginJobsTests.Menu(phone, "Aufträge");

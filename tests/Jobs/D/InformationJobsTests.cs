@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Unterschriftenmappe.Tests.Jobs.D
 {
-    /// <summary>Jobs 37-42: the pages of "Kontakt &amp; Informationen", the analytics opt-in and rating the app.</summary>
+    /// <summary>The pages of "Kontakt &amp; Informationen", the analytics opt-in and rating the app.</summary>
     [Collection(AppCollection.Name)]
     public class InformationJobsTests : IClassFixture<ServersFixture>
     {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Unterschriftenmappe.Tests.Jobs.D
 {
-    /// <summary>Jobs 28 and 29: the licence page (status, trial days, a code for the licence server) and buying the subscription.</summary>
+    /// <summary>The licence page (status, trial days, a code for the licence server) and buying the subscription.</summary>
     [Collection(AppCollection.Name)]
     public class LicenceJobsTests : IClassFixture<ServersFixture>
     {
