@@ -29,7 +29,7 @@ namespace UMappe.Services.EbicsTransaction
 
             _taskResultToAccountLink?.TryGetValue(taskResult.TaskId, out account);
 
-            Boolean success = taskResult.Status.StatusCode == 6;
+            Boolean success = taskResult.Status.StatusCode == (int)CFConnectorStatusCode.MIVORIA_STATUS_SUCCESS;
 
             switch (taskResult.ClassName)
             {
