@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Prism;
 using Prism.Ioc;
@@ -6,6 +7,7 @@ using Unterschriftenmappe.Tests.Jobs.B;
 using Unterschriftenmappe.Tests.Support;
 using UMappe.Helpers;
 using UMappe.Services.Security.Authentication;
+using Xamarin.Forms.Internals;
 using Xunit;
 
 namespace Unterschriftenmappe.Tests.Jobs.D
@@ -100,6 +102,12 @@ namespace Unterschriftenmappe.Tests.Jobs.D
 
             phone.Screen.Execute("push {\"title\":\"Neue Aufträge\"}");
             phone.WaitFor("(notification) Neue Aufträge: Es liegen 2 neue Aufträge zur Unterschrift vor.");
+
+            // switched off, the push configuration is sent again, inactive
+            phone.Tap("Push-Benachrichtigungen");
+            string zugaenge = Path.Combine(servers.Data, "fkp", "zugaenge.json");
+            MainLoop.RunUntil(() => File.ReadAllText(zugaenge).Contains("\"push\": \"INAKTIV\""), TimeSpan.FromSeconds(30));
+            Assert.Contains("\"push\": \"INAKTIV\"", File.ReadAllText(zugaenge));
         }
     }
 }
