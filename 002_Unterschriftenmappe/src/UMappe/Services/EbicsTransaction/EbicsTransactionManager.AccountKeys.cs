@@ -196,14 +196,14 @@ namespace UMappe.Services.EbicsTransaction
 				return this.hcaRequestCompletionSource.Task;
 			}
 
-			var passwordKeyResult = _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out brief);
-			var signPasswordKeyResult = _authenticator.Authenticate(signPassword, KeyType.SignaturePasswordKey, out longer);
+			var passwordKeyResult = _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out authenticationPasswordKey);
+			var signPasswordKeyResult = _authenticator.Authenticate(signPassword, KeyType.SignaturePasswordKey, out signaturePasswordKey);
 
 			var authenticated = passwordKeyResult && signPasswordKeyResult;
 
 			if (authenticated)
 			{
-				_accounts = _accountProvider.GetAllAccounts(brief, longer);
+				_accounts = _accountProvider.GetAllAccounts(authenticationPasswordKey, signaturePasswordKey);
 
 				var foundaccount = _accounts?.Find(x => x.Id == account.Id);
 
@@ -268,14 +268,14 @@ namespace UMappe.Services.EbicsTransaction
 				return this.pubRequestCompletionSource.Task;
 			}
 
-			var passwordKeyResult = _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out brief);
-			var signPasswordKeyResult = _authenticator.Authenticate(signPassword, KeyType.SignaturePasswordKey, out longer);
+			var passwordKeyResult = _authenticator.Authenticate(authPassword, KeyType.AuthenticationPasswordKey, out authenticationPasswordKey);
+			var signPasswordKeyResult = _authenticator.Authenticate(signPassword, KeyType.SignaturePasswordKey, out signaturePasswordKey);
 
 			var authenticated = passwordKeyResult && signPasswordKeyResult;
 
 			if (authenticated)
 			{
-				this._accounts = _accountProvider.GetAllAccounts(brief, longer);
+				this._accounts = _accountProvider.GetAllAccounts(authenticationPasswordKey, signaturePasswordKey);
 
 				var foundaccount = _accounts?.Find(x => x.Id == account.Id);
 
@@ -320,14 +320,14 @@ namespace UMappe.Services.EbicsTransaction
 			}
 		}
 
-		private static CallbackKeytype ExtractOTransactionPahniRetCode(CFCallbackData ebicsCallbackData)
+		private static CallbackKeytype ExtractTransactionPhaseReturnCode(CFCallbackData ebicsCallbackData)
 		{
 			if (ebicsCallbackData?.CallbackItemVector != null)
 			{
 				return ebicsCallbackData
 					.CallbackItemVector
 					.Where(x => x.EntityNodeName == "TransactionPhaseReturnCode" && x.ValueAsStringArray.Length == 1)
-					.Select(pahniRetCode => (CallbackKeytype)(int.Parse(pahniRetCode.ValueAsStringArray[0])))
+					.Select(callbackItem => (CallbackKeytype)(int.Parse(callbackItem.ValueAsStringArray[0])))
 					.FirstOrDefault();
 			}
 

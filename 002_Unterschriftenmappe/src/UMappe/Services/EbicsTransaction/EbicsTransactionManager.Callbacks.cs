@@ -18,7 +18,7 @@ namespace UMappe.Services.EbicsTransaction
                 return -1;
             }
 
-            CallbackKeytype keyType = ExtractOTransactionPahniRetCode(callbackData);
+            CallbackKeytype keyType = ExtractTransactionPhaseReturnCode(callbackData);
 
             if (_taskResultToAccountLink == null)
             {

@@ -21,9 +21,9 @@ namespace UMappe.Services.EbicsTransaction
         private TaskCompletionSource<bool> hveSignatureRequestCompletionSource;
         private TaskCompletionSource<string> hveSignatureTresholdAmountInSmallestCurrencyUnitRequestCompletionSource;
 
-        /// <summary>Derived authentication (brief) and signature (longer) password keys of a running key change.</summary>
-        private DerivedKey brief;
-        private DerivedKey longer;
+        /// <summary>Derived authentication and signature password keys of a running key change.</summary>
+        private DerivedKey authenticationPasswordKey;
+        private DerivedKey signaturePasswordKey;
 
         private Key newHcaAuthenticationKey;
         private Key newHcaEncryptionKey;

@@ -89,13 +89,13 @@ namespace UMappe.Services.EbicsTransaction
                             {
                                 account.SetKey(KeyType.PrivateUserAuthenticationKey, newHcaAuthenticationKey);
                                 account.SetKey(KeyType.PrivateUserEncryptionKey, newHcaEncryptionKey);
-                                _accountProvider.Save(account, brief, longer);
+                                _accountProvider.Save(account, authenticationPasswordKey, signaturePasswordKey);
                             }
 
                             newHcaAuthenticationKey = null;
                             newHcaEncryptionKey = null;
-                            brief = null;
-                            longer = null;
+                            authenticationPasswordKey = null;
+                            signaturePasswordKey = null;
 
                             hcaRequestCompletionSource.TrySetResult(success);
                             break;
@@ -108,12 +108,12 @@ namespace UMappe.Services.EbicsTransaction
                                 newPubUserSignatureKey != null && newPubUserSignatureKey.Data.Length != 0)
                             {
                                 account.SetKey(KeyType.PrivateUserSignatureKey, newPubUserSignatureKey);
-                                _accountProvider.Save(account, brief, longer);
+                                _accountProvider.Save(account, authenticationPasswordKey, signaturePasswordKey);
                             }
 
                             newPubUserSignatureKey = null;
-                            brief = null;
-                            longer = null;
+                            authenticationPasswordKey = null;
+                            signaturePasswordKey = null;
 
                             pubRequestCompletionSource.TrySetResult(success);
                             break;
