@@ -8,6 +8,6 @@ namespace UMappe.Localisation
     public static class Startpage
     {
         // Back button title
-        public static string DIMNAv => AppResources.Back;
+        public static string BackButtonTitle => AppResources.Back;
     }
 }

@@ -62,7 +62,7 @@ namespace UMappe.UI.Controls
 
         private readonly PanGestureRecognizer _panGestureRecognizer;
 
-        private double GapToTack => SfBorder.Width - ThumbControl.Width;
+        private double ThumbTravelDistance => SfBorder.Width - ThumbControl.Width;
 
         public double TrackHeight
         {
@@ -241,15 +241,15 @@ namespace UMappe.UI.Controls
             switch (toState)
             {
                 case SlideStates.OnStateSwipeLeft:
-                    return Math.Max(GapToTack + newPosition, 0);
+                    return Math.Max(ThumbTravelDistance + newPosition, 0);
                 case SlideStates.OnStateSwipeRight:
-                    return GapToTack;
+                    return ThumbTravelDistance;
                 case SlideStates.OffStateSwipeLeft:
                     return 0;
                 case SlideStates.OffStateSwipeRight:
-                    return Math.Min(newPosition, GapToTack);
+                    return Math.Min(newPosition, ThumbTravelDistance);
                 default:
-                    return SwipeLeftToRight ? 0 : GapToTack;
+                    return SwipeLeftToRight ? 0 : ThumbTravelDistance;
             }
         }
 
@@ -275,7 +275,7 @@ namespace UMappe.UI.Controls
 
         private SlideStates CalculatedNewState()
         {
-            var isOnState = ThumbControl.TranslationX >= GapToTack - 5;
+            var isOnState = ThumbControl.TranslationX >= ThumbTravelDistance - 5;
 
             if (isOnState)
             {
@@ -295,7 +295,7 @@ namespace UMappe.UI.Controls
         {
             var newState = isOn ? SlideStates.OnState : SlideStates.OffState;
 
-            var newPosition = newState == SlideStates.OnState ? GapToTack : 0;
+            var newPosition = newState == SlideStates.OnState ? ThumbTravelDistance : 0;
 
             ThumbControl.TranslateTo(newPosition, 0, Convert.ToUInt32(SLIDER_ANIMATION_TIME), Easing.Linear);
         }

@@ -13,7 +13,7 @@ namespace UMappe.Views.AccountImporter
             NavigationPage.SetHasBackButton(this, true);
             NavigationPage.SetHasNavigationBar(this, true);
 
-            NavigationPage.SetBackButtonTitle(this, Startpage.DIMNAv);
+            NavigationPage.SetBackButtonTitle(this, Startpage.BackButtonTitle);
 
         }
 
