@@ -59,9 +59,9 @@ namespace UMappe.Diagnostics
             TraceEvent(TraceEvents.WARN, message, props);
         }
 
-        public void TraceEvent(TraceEvents evenType, string message, Dictionary<string, string> props = null)
+        public void TraceEvent(TraceEvents eventType, string message, Dictionary<string, string> props = null)
         {
-            Analytics.TrackEvent("TraceEvent-" + evenType.ToString() + ": " + message, props);
+            Analytics.TrackEvent("TraceEvent-" + eventType.ToString() + ": " + message, props);
         }
 
         private static void Log(TraceEvents traceEvent, string message, Dictionary<string, string> props = null)

@@ -39,9 +39,9 @@ namespace UMappe.Diagnostics
             Log(TraceEvents.WARN, message, props);
         }
 
-        public void TraceEvent(TraceEvents evenType, string message, Dictionary<string, string> props = null)
+        public void TraceEvent(TraceEvents eventType, string message, Dictionary<string, string> props = null)
         {
-            Log(evenType, message, props);
+            Log(eventType, message, props);
         }
 
         private static void Log(TraceEvents traceEvent, string message, Dictionary<string, string> props = null)

@@ -10,6 +10,6 @@ namespace UMappe.Diagnostics
         void TraceError(Exception e, Dictionary<string, string> props = null);
         void TraceError(string message, Exception e, CustomExceptionTypes exceptionType, Dictionary<string, string> props = null);
         void TraceWarning(string message, Dictionary<string, string> props = null);
-        void TraceEvent(TraceEvents evenType, string message, Dictionary<string, string> props = null);
+        void TraceEvent(TraceEvents eventType, string message, Dictionary<string, string> props = null);
     }
 }

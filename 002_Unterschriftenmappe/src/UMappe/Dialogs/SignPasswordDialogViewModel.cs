@@ -311,16 +311,16 @@ namespace UMappe.Dialogs
 
                         if (!string.IsNullOrEmpty(secureStore))
                         {
-                            var fcsaccount = AccountProvider.GetAllAccounts().Where(x => x.Id == BodyDataBankOrder.FkAccountEntity).FirstOrDefault();
+                            var orderAccount = AccountProvider.GetAllAccounts().Where(x => x.Id == BodyDataBankOrder.FkAccountEntity).FirstOrDefault();
 
-                            if (fcsaccount != null)
+                            if (orderAccount != null)
                             {
                                 var fkpparams = await _FKPConnectionManager.CreateBaseParametersWithDefaultValuesAsync<FKPAuftragUnterschriftEinreichenParameters>();
 
-                                fkpparams.TeilnehmerId = fcsaccount.Context.UserId;
-                                fkpparams.KundenId = fcsaccount.Context.PartnerId;
-                                fkpparams.BLZ = fcsaccount.BankCodes[0];
-                                fkpparams.BIC = fcsaccount.BIC;
+                                fkpparams.TeilnehmerId = orderAccount.Context.UserId;
+                                fkpparams.KundenId = orderAccount.Context.PartnerId;
+                                fkpparams.BLZ = orderAccount.BankCodes[0];
+                                fkpparams.BIC = orderAccount.BIC;
                                 fkpparams.AuftragId = BodyDataBankOrder.DateiID;
                                 fkpparams.AuftragHash = BodyDataBankOrder.DataDigest;
                                 fkpparams.Signatur = (IsSign) ? secureStore : string.Empty;
@@ -373,18 +373,18 @@ namespace UMappe.Dialogs
                     {
                         foreach (var BodyDataBankOrder in FCSBODataBankOrders)
                         {
-                            var fcsaccount = AccountProvider.GetAllAccounts().Where(x => x.Id == BodyDataBankOrder.FkAccountEntity).FirstOrDefault();
+                            var orderAccount = AccountProvider.GetAllAccounts().Where(x => x.Id == BodyDataBankOrder.FkAccountEntity).FirstOrDefault();
 
-                            if (fcsaccount != null)
+                            if (orderAccount != null)
                             {
-                                if (BodyDataBankOrder.InterfaceOrigin == BankInterface.Ebics && fcsaccount.Origin == Origin.FKP)
+                                if (BodyDataBankOrder.InterfaceOrigin == BankInterface.Ebics && orderAccount.Origin == Origin.FKP)
                                 {
                                     var fkpparams = await _FKPConnectionManager.CreateBaseParametersWithDefaultValuesAsync<FKPAuftragUnterschriftEinreichenParameters>();
 
-                                    fkpparams.TeilnehmerId = fcsaccount.Context.UserId;
-                                    fkpparams.KundenId = fcsaccount.Context.PartnerId;
-                                    fkpparams.BLZ = fcsaccount.BankCodes[0];
-                                    fkpparams.BIC = fcsaccount.BIC;
+                                    fkpparams.TeilnehmerId = orderAccount.Context.UserId;
+                                    fkpparams.KundenId = orderAccount.Context.PartnerId;
+                                    fkpparams.BLZ = orderAccount.BankCodes[0];
+                                    fkpparams.BIC = orderAccount.BIC;
                                     fkpparams.AuftragId = BodyDataBankOrder.DateiID;
                                     fkpparams.SignaturStatus = (IsSign) ? "T" : "A";
 

@@ -331,7 +331,7 @@ namespace UMappe.Services.Manager
             {
                 AccountEntity authorisedAccount;
                 FKPLoginParameters login;
-                FKPLoginResult dbgret;
+                FKPLoginResult loginResult;
                 FKPAuftragGetZuUnterschreibenParameters parameters;
                 FKPAuftragGetZuUnterschreibenResult result;
 
@@ -356,8 +356,8 @@ namespace UMappe.Services.Manager
                         Password = Password,
                     };
 
-                    dbgret = await this.fkpConnectionService.LoginAsync(login);
-                    if (dbgret == null || dbgret?.Success == false)
+                    loginResult = await this.fkpConnectionService.LoginAsync(login);
+                    if (loginResult == null || loginResult?.Success == false)
                     {
                         return null;
                     }
@@ -377,11 +377,11 @@ namespace UMappe.Services.Manager
                         {
                             try
                             {
-                                var aum = FKPAuftragToBankOrderEntityMarshaller.Marshall(auftrag, authorisedAccount);
-                                aum.InterfaceOrigin = BankInterface.Fkp;
-                                if (aum != null)
+                                var bankOrder = FKPAuftragToBankOrderEntityMarshaller.Marshall(auftrag, authorisedAccount);
+                                bankOrder.InterfaceOrigin = BankInterface.Fkp;
+                                if (bankOrder != null)
                                 {
-                                    fkpAuthorisedBankOrders.Add(aum);
+                                    fkpAuthorisedBankOrders.Add(bankOrder);
                                 }
                             }
                             catch (Exception ex)
@@ -392,7 +392,7 @@ namespace UMappe.Services.Manager
                     }
 
                     login = null;
-                    dbgret = null;
+                    loginResult = null;
                     parameters = null;
                     result = null;
                     authorisedAccount = null;

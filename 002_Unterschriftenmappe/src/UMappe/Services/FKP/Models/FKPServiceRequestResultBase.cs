@@ -8,7 +8,7 @@ namespace UMappe.Services.FKP.Models
 {
     public abstract class FKPServiceRequestResultBase : IFKPServiceRequestResult
     {
-        public virtual Task<bool> HandleServiceResponseAsync(int statusCode, Stream token)
+        public virtual Task<bool> HandleServiceResponseAsync(int statusCode, Stream stream)
         {
             return Task.FromResult(statusCode > 199 && statusCode < 300);
         }
