@@ -151,7 +151,7 @@ namespace UMappe.ViewModels
 
 			if (!_credentialService.DoCredentialExist("CompanyAccessAccountCredentials"))
 			{
-				var resultCallBack = await _dialogService.ShowDialog(descripLanguageString.PleaseLogin, new Prism.Services.Dialogs.DialogParameters { { "IsAuthentificationRequired", true } });
+				var resultCallBack = await _dialogService.ShowDialog(descripLanguageString.AppPasswordDialogName, new Prism.Services.Dialogs.DialogParameters { { "IsAuthentificationRequired", true } });
 				if (resultCallBack == DialogResult.NOT_ACCEPTED)
 				{
 					await _dialogService.DisplayAlertAsync(
@@ -167,7 +167,7 @@ namespace UMappe.ViewModels
 				}
 			}
 
-			var authenticationResult = await _dialogService.ShowDialog(descripLanguageString.PleaseLogin);
+			var authenticationResult = await _dialogService.ShowDialog(descripLanguageString.AppPasswordDialogName);
 			if (authenticationResult == DialogResult.ACCEPTED)
 			{
 				return true;

@@ -467,9 +467,9 @@ namespace UMappe.ViewModels
       }
 
       // bei Abbruch wird der Registrierungvorgang beendet
-      if (_credentialService.DoCredentialExist(descripLanguageString.LegacyUsernameLabel) != true)
+      if (_credentialService.DoCredentialExist(descripLanguageString.FKPCredentialsName) != true)
       {
-        var _result = await _dialogService.ShowDialog(descripLanguageString.PleaseLogin, new Prism.Services.Dialogs.DialogParameters { { descripLanguageString.UpdateFKPCrentdentials, true } });
+        var _result = await _dialogService.ShowDialog(descripLanguageString.AppPasswordDialogName, new Prism.Services.Dialogs.DialogParameters { { descripLanguageString.UpdateFKPCredentials, true } });
 
         switch (_result)
         {
@@ -482,7 +482,7 @@ namespace UMappe.ViewModels
       }
 
 
-      var checkResult = await _dialogService.ShowDialog(descripLanguageString.PleaseLogin);
+      var checkResult = await _dialogService.ShowDialog(descripLanguageString.AppPasswordDialogName);
 
       switch (checkResult)
       {

@@ -15,9 +15,9 @@ namespace UMappe.Resources.Languages
         public const string PushWithFKPCredentials = "PushWithFKPCredentials";
 
         // Name of the stored FKP credentials (as checked by the FKP settings page)
-        public const string LegacyUsernameLabel = "CompanyAccessAccountCredentials";
+        public const string FKPCredentialsName = "CompanyAccessAccountCredentials";
         // Dialog that asks for the app password, and its parameter asking to update the FKP credentials
-        public const string PleaseLogin = "AppPasswordDialog";
-        public const string UpdateFKPCrentdentials = "UpdateFKPCredentials";
+        public const string AppPasswordDialogName = "AppPasswordDialog";
+        public const string UpdateFKPCredentials = "UpdateFKPCredentials";
     }
 }
