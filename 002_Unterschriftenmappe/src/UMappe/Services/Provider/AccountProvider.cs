@@ -67,7 +67,7 @@ namespace UMappe.Services.Provider
                     {
                         foreach (string bankCode in account.BankCodes)
                         {
-                            if (bankCodeRepo.Load(xx => xx.FkAccountEntity == account.Id)?.ToList().FindIndex(hd => bankCode == hd.BankCode) == -1)
+                            if (bankCodeRepo.Load(bankCodeEntity => bankCodeEntity.FkAccountEntity == account.Id)?.ToList().FindIndex(bankCodeEntity => bankCode == bankCodeEntity.BankCode) == -1)
                             {
                                 BankCodeEntity bc = new BankCodeEntity() { FkAccountEntity = account.Id, BankCode = bankCode };
                                 bankCodeRepo.AddOrUpdate(bc);
@@ -125,7 +125,7 @@ namespace UMappe.Services.Provider
                     {
                         foreach (string bankCode in account.BankCodes)
                         {
-                            if (bankCodeRepo.Load(xx => xx.FkAccountEntity == account.Id)?.ToList().FindIndex(hd => bankCode == hd.BankCode) == -1)
+                            if (bankCodeRepo.Load(bankCodeEntity => bankCodeEntity.FkAccountEntity == account.Id)?.ToList().FindIndex(bankCodeEntity => bankCode == bankCodeEntity.BankCode) == -1)
                             {
                                 BankCodeEntity bc = new BankCodeEntity() { FkAccountEntity = account.Id, BankCode = bankCode };
                                 bankCodeRepo.AddOrUpdate(bc);
@@ -149,16 +149,16 @@ namespace UMappe.Services.Provider
         /// <returns>the account with specified id or null if there is no account</returns>
         public AccountEntity GetAccountById(Guid id)
         {
-            AccountEntity acc = accountRepo.Load(hk => hk.Id == id)?.FirstOrDefault();
+            AccountEntity acc = accountRepo.Load(accountEntity => accountEntity.Id == id)?.FirstOrDefault();
             if (acc == null)
             {
                 return null;
             }
             //load context
-            acc.Context = contextRepo.Load(hj => hj.FkAccountEntity == acc.Id)?.FirstOrDefault();
+            acc.Context = contextRepo.Load(contextEntity => contextEntity.FkAccountEntity == acc.Id)?.FirstOrDefault();
 
             //load bankcodes
-            var bankCodesList = bankCodeRepo.Load(xx => xx.FkAccountEntity == acc.Id)?.ToList();
+            var bankCodesList = bankCodeRepo.Load(bankCodeEntity => bankCodeEntity.FkAccountEntity == acc.Id)?.ToList();
 
             if (bankCodesList != null && bankCodesList.Count > 0)
             {
@@ -186,7 +186,7 @@ namespace UMappe.Services.Provider
         /// <returns>A list of all accounts which have no user side keys</returns>
         public List<AccountEntity> GetAllAccountsWithNoUserKeys()
         {
-            List<AccountEntity> accounts = accountRepo.Load(xx => true)?.ToList();
+            List<AccountEntity> accounts = accountRepo.Load(accountEntity => true)?.ToList();
             if (accounts == null)
             {
                 return null;
@@ -195,10 +195,10 @@ namespace UMappe.Services.Provider
             foreach (AccountEntity account in accounts)
             {
                 //load context
-                account.Context = contextRepo.Load(hj => hj.FkAccountEntity == account.Id)?.FirstOrDefault();
+                account.Context = contextRepo.Load(contextEntity => contextEntity.FkAccountEntity == account.Id)?.FirstOrDefault();
 
                 //load bankcodes
-                var bankCodesList = bankCodeRepo.Load(xx => xx.FkAccountEntity == account.Id)?.ToList();
+                var bankCodesList = bankCodeRepo.Load(bankCodeEntity => bankCodeEntity.FkAccountEntity == account.Id)?.ToList();
 
                 if (bankCodesList != null && bankCodesList.Count > 0)
                 {
@@ -225,7 +225,7 @@ namespace UMappe.Services.Provider
         /// <returns></returns>
         public List<AccountEntity> GetAllAccounts(DerivedKey derivedAuthKey)
         {
-            List<AccountEntity> accounts = accountRepo.Load(xx => true)?.ToList();
+            List<AccountEntity> accounts = accountRepo.Load(accountEntity => true)?.ToList();
             if (accounts == null)
             {
                 return null;
@@ -234,10 +234,10 @@ namespace UMappe.Services.Provider
             foreach (AccountEntity account in accounts)
             {
                 //load context
-                account.Context = contextRepo.Load(hj => hj.FkAccountEntity == account.Id)?.FirstOrDefault();
+                account.Context = contextRepo.Load(contextEntity => contextEntity.FkAccountEntity == account.Id)?.FirstOrDefault();
 
                 //load bankcodes
-                var bankCodesList = bankCodeRepo.Load(xx => xx.FkAccountEntity == account.Id)?.ToList();
+                var bankCodesList = bankCodeRepo.Load(bankCodeEntity => bankCodeEntity.FkAccountEntity == account.Id)?.ToList();
 
                 if (bankCodesList != null && bankCodesList.Count > 0)
                 {
@@ -269,7 +269,7 @@ namespace UMappe.Services.Provider
         /// <returns></returns>
         public List<AccountEntity> GetAllAccounts(DerivedKey derivedAuthKey, DerivedKey derivedSignKey)
         {
-            List<AccountEntity> accounts = accountRepo.Load(xx => true)?.ToList();
+            List<AccountEntity> accounts = accountRepo.Load(accountEntity => true)?.ToList();
             if (accounts == null)
             {
                 return null;
@@ -278,10 +278,10 @@ namespace UMappe.Services.Provider
             foreach (AccountEntity account in accounts)
             {
                 //load context
-                account.Context = contextRepo.Load(hj => hj.FkAccountEntity == account.Id)?.FirstOrDefault();
+                account.Context = contextRepo.Load(contextEntity => contextEntity.FkAccountEntity == account.Id)?.FirstOrDefault();
 
                 //load bankcodes
-                var bankCodesList = bankCodeRepo.Load(xx => xx.FkAccountEntity == account.Id)?.ToList();
+                var bankCodesList = bankCodeRepo.Load(bankCodeEntity => bankCodeEntity.FkAccountEntity == account.Id)?.ToList();
 
                 if (bankCodesList != null && bankCodesList.Count > 0)
                 {
@@ -312,7 +312,7 @@ namespace UMappe.Services.Provider
         /// <returns></returns>
         public List<AccountEntity> GetAllAccounts()
         {
-            List<AccountEntity> accounts = accountRepo.Load(xx => true)?.ToList();
+            List<AccountEntity> accounts = accountRepo.Load(accountEntity => true)?.ToList();
             if (accounts == null)
             {
                 return null;
@@ -321,10 +321,10 @@ namespace UMappe.Services.Provider
             foreach (AccountEntity account in accounts)
             {
                 //load context
-                account.Context = contextRepo.Load(hj => hj.FkAccountEntity == account.Id)?.FirstOrDefault();
+                account.Context = contextRepo.Load(contextEntity => contextEntity.FkAccountEntity == account.Id)?.FirstOrDefault();
 
                 //load bankcodes
-                var bankCodesList = bankCodeRepo.Load(xx => xx.FkAccountEntity == account.Id)?.ToList();
+                var bankCodesList = bankCodeRepo.Load(bankCodeEntity => bankCodeEntity.FkAccountEntity == account.Id)?.ToList();
 
                 if (bankCodesList != null && bankCodesList.Count > 0)
                 {
@@ -348,9 +348,9 @@ namespace UMappe.Services.Provider
         /// <returns>true if there is one account existing which has been prepared</returns>
         public bool FullInitializedAccountsAvailable()
         {
-            IEnumerable<AccountEntity> iniedAccounts = accountRepo.Load(hi => hi.HiaHasBeenSentToBankServer &&
-                                                                              hi.IniHasBeenSentToBankServer &&
-                                                                              hi.BankKeysConfirmedByUser);
+            IEnumerable<AccountEntity> iniedAccounts = accountRepo.Load(accountEntity => accountEntity.HiaHasBeenSentToBankServer &&
+                                                                              accountEntity.IniHasBeenSentToBankServer &&
+                                                                              accountEntity.BankKeysConfirmedByUser);
             return iniedAccounts?.Any() == true;
         }
 
@@ -366,7 +366,7 @@ namespace UMappe.Services.Provider
 
             if (account != null)
             {
-                AccountEntity acc = GetAllAccounts()?.Find(hf => hf.Id == account.Id);
+                AccountEntity acc = GetAllAccounts()?.Find(accountEntity => accountEntity.Id == account.Id);
                 if (acc == null)
                 {
                     return false;
@@ -382,7 +382,7 @@ namespace UMappe.Services.Provider
                     // delete bank codes
                     if (acc.BankCodes != null)
                     {
-                        bankCodeRepo.RemoveAllThat(ff => ff.FkAccountEntity == acc.Id);
+                        bankCodeRepo.RemoveAllThat(bankCodeEntity => bankCodeEntity.FkAccountEntity == acc.Id);
                     }
 
                     //delete account itself
