@@ -39,7 +39,7 @@ namespace UMappe.Entities
             T entity)
             where T : EntityBase
         {
-            return entities.SingleOrDefault(qk => qk.EqualsByIdOrIsAlsoNull(entity));
+            return entities.SingleOrDefault(existing => existing.EqualsByIdOrIsAlsoNull(entity));
         }
     }
 }

@@ -33,7 +33,7 @@ namespace UMappe.Models
         /// <returns>List of filtered keys, may be empty</returns>
         public static List<KeyType> KeyTypes(int filter)
         {
-            return KeyTypeHelper.KeyTypes().Where(qg => ((int)qg & filter) == filter).ToList();
+            return KeyTypeHelper.KeyTypes().Where(keyType => ((int)keyType & filter) == filter).ToList();
         }
     }
 }

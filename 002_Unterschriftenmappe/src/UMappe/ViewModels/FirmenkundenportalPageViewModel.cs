@@ -112,7 +112,7 @@ namespace UMappe.ViewModels
 		}
 
 		public bool IsPushAvailable =>
-			_accountProvider.FullInitializedAccountsAvailable() || _accountProvider.GetAllAccounts().Exists(aw => aw.Origin == Origin.FKP);
+			_accountProvider.FullInitializedAccountsAvailable() || _accountProvider.GetAllAccounts().Exists(account => account.Origin == Origin.FKP);
 
 		public FirmenkundenportalPageViewModel(INavigationService navigationService, ILanguageUpdater languageUpdater, IUMappeSecureStorage secureStorage, IFKPConnectionManager fkpConnectionManager, IDialogService dialogService, IChannelManager channelManager, ICredentialService credentialService, IAccountProvider accountProvider, IBankOrderEntityRepository bankOrderEntityRepository, IPushNotificationItemEntityRepository pushNotificationItemEntityRepository)
 			: base(navigationService, languageUpdater)

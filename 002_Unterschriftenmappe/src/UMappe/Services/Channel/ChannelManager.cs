@@ -81,7 +81,7 @@ namespace UMappe.Services.Channel
 
                 if (channelResponseData != null)
                 {
-                    var brandingDataEntity = channelResponseData.services.FirstOrDefault(lf => lf.branding != null)?.branding;
+                    var brandingDataEntity = channelResponseData.services.FirstOrDefault(service => service.branding != null)?.branding;
 
                     if (brandingDataEntity != null && brandingDataEntity.status == Constants.RamStatus.NotPresent)
                     {

@@ -45,7 +45,7 @@ namespace UMappe.Services.IKEA
 
             if (ikeaResponse != null)
             {
-                var ikeaService = ikeaResponse.services?.Where(ji => ji.IKEA != null).FirstOrDefault();
+                var ikeaService = ikeaResponse.services?.Where(service => service.IKEA != null).FirstOrDefault();
                 var ikea = ikeaService?.IKEA;
 
                 if (ikea != null && ikea.ebics != null)

@@ -19,7 +19,7 @@ namespace UMappe.Services.XML
 
         public static List<T> GetAllItemsOfType(IEnumerable<object> items)
         {
-            return (items ?? new List<object>()).Where(ft => ft.GetType() == typeof(T)).Cast<T>().ToList();
+            return (items ?? new List<object>()).Where(item => item.GetType() == typeof(T)).Cast<T>().ToList();
         }
     }
 }
