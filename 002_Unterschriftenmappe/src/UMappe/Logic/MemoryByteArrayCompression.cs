@@ -47,7 +47,7 @@ namespace UMappe.Logic
             private const int LastLengthSymbol = 285;
 
             private BufferIn _input;
-            private s _trees;
+            private BlockTrees _trees;
             private bool _lastBlock;
             private int _storedRemaining;
             private long _blockStartBit;
@@ -142,14 +142,14 @@ namespace UMappe.Logic
                 else if (_blockType == FixedBlock)
                 {
                     _storedRemaining = 0;
-                    _trees = o.f;
+                    _trees = InflateTables.FixedTrees;
                     _endOfBlock = false;
                 }
                 else if (_blockType == DynamicBlock)
                 {
                     ReadDynamicTrees(_input, out HuffmanLengthPair[] literalCodes, out HuffmanLengthPair[] distanceCodes);
                     _storedRemaining = 0;
-                    _trees = o.a(literalCodes, distanceCodes);
+                    _trees = InflateTables.BuildTrees(literalCodes, distanceCodes);
                     _endOfBlock = false;
                 }
                 _blockEndBit = _input._totalBitsRead;
@@ -179,7 +179,7 @@ namespace UMappe.Logic
                     }
                     while (count > 0)
                     {
-                        int symbol = DecodeSymbol(_input, _trees.a);
+                        int symbol = DecodeSymbol(_input, _trees.LiteralLengthTree);
                         _endOfBlock = symbol == EndOfBlockSymbol;
                         if (_endOfBlock)
                         {
@@ -194,7 +194,7 @@ namespace UMappe.Logic
                         else if (symbol <= LastLengthSymbol)
                         {
                             int length = DecodeLength(_input, symbol);
-                            _distance = DecodeDistance(_input, _trees.l);
+                            _distance = DecodeDistance(_input, _trees.DistanceTree);
                             _pendingLength = length;
                             CopyPending(buffer, ref offset, ref count);
                         }
@@ -222,18 +222,18 @@ namespace UMappe.Logic
                 _window.Write(data, 0, length);
             }
 
-            private static int DecodeSymbol(BufferIn input, r node)
+            private static int DecodeSymbol(BufferIn input, HuffmanNode node)
             {
-                while (node != null && !node.a)
+                while (node != null && !node.IsLeaf)
                 {
-                    node = input.BufferWithBitCount(1) > 0 ? node.b : node.m;
+                    node = input.BufferWithBitCount(1) > 0 ? node.One : node.Zero;
                 }
-                return node.l;
+                return node.Symbol;
             }
 
             private static int DecodeLength(BufferIn input, int symbol)
             {
-                o.a(symbol, out int baseValue, out int extraBits);
+                InflateTables.GetLengthBase(symbol, out int baseValue, out int extraBits);
                 if (extraBits > 0)
                 {
                     return baseValue + input.BufferWithBitCount(extraBits);
@@ -241,11 +241,11 @@ namespace UMappe.Logic
                 return baseValue;
             }
 
-            private static int DecodeDistance(BufferIn input, r tree)
+            private static int DecodeDistance(BufferIn input, HuffmanNode tree)
             {
                 int code = DecodeSymbol(input, tree);
-                int baseValue = o.j[code];
-                int extraBits = o.k[code];
+                int baseValue = InflateTables.DistanceBase[code];
+                int extraBits = InflateTables.DistanceExtraBits[code];
                 if (extraBits <= 0)
                 {
                     return baseValue;
@@ -258,14 +258,14 @@ namespace UMappe.Logic
                 int literalCount = input.BufferWithBitCount(5) + 257;
                 int distanceCount = input.BufferWithBitCount(5) + 1;
                 int codeLengthCount = input.BufferWithBitCount(4) + 4;
-                int[] order = o.g;
+                int[] order = InflateTables.CodeLengthOrder;
                 int[] codeLengthLengths = new int[19];
                 for (int i = 0; i < codeLengthCount; i++)
                 {
                     codeLengthLengths[order[i]] = input.BufferWithBitCount(3);
                 }
 
-                r codeLengthTree = o.bbv(o.a(codeLengthLengths));
+                HuffmanNode codeLengthTree = InflateTables.BuildTree(InflateTables.CreateCodes(codeLengthLengths));
                 int[] lengths = ReadCodeLengths(input, codeLengthTree, literalCount + distanceCount);
 
                 literalCodes = new HuffmanLengthPair[literalCount];
@@ -273,17 +273,17 @@ namespace UMappe.Logic
                 {
                     literalCodes[i].Length = lengths[i];
                 }
-                o.a(literalCodes);
+                InflateTables.AssignCanonicalCodes(literalCodes);
 
                 distanceCodes = new HuffmanLengthPair[distanceCount];
                 for (int i = 0; i < distanceCount; i++)
                 {
                     distanceCodes[i].Length = lengths[i + literalCount];
                 }
-                o.a(distanceCodes);
+                InflateTables.AssignCanonicalCodes(distanceCodes);
             }
 
-            private static int[] ReadCodeLengths(BufferIn input, r tree, int count)
+            private static int[] ReadCodeLengths(BufferIn input, HuffmanNode tree, int count)
             {
                 int[] lengths = new int[count];
                 int index = 0;

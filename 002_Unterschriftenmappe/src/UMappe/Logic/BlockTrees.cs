@@ -1,15 +1,14 @@
-#pragma warning disable CS8981 // the type name is the one the obfuscated callers use
 namespace UMappe.Logic
 {
     /// <summary>
     /// Decoding trees of a compressed block.
     /// </summary>
-    internal sealed class s
+    internal sealed class BlockTrees
     {
         /// <summary>Tree of the literal/length symbols.</summary>
-        internal r a;
+        internal HuffmanNode LiteralLengthTree;
 
         /// <summary>Tree of the distance symbols.</summary>
-        internal r l;
+        internal HuffmanNode DistanceTree;
     }
 }

@@ -1,21 +1,20 @@
-#pragma warning disable CS8981 // the type name is the one the obfuscated callers use
 namespace UMappe.Logic
 {
     /// <summary>
     /// Node of a Huffman decoding tree.
     /// </summary>
-    internal sealed class r
+    internal sealed class HuffmanNode
     {
         /// <summary>True for a leaf.</summary>
-        internal bool a;
+        internal bool IsLeaf;
 
         /// <summary>Child for the bit 1.</summary>
-        internal r b;
+        internal HuffmanNode One;
 
         /// <summary>Child for the bit 0.</summary>
-        internal r m;
+        internal HuffmanNode Zero;
 
         /// <summary>Symbol of a leaf.</summary>
-        internal int l;
+        internal int Symbol;
     }
 }
